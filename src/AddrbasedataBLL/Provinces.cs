@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using AddrbasedataModel;
+using AddrbasedataDAL;
+
+namespace AddrbasedataBLL
+{
+    public class Provinces:AddrbasedataDAL.Provinces
+    {
+        private static bool IsRun = false;
+        private static Queue<AddrbasedataModel.Provinces> Insert_Queue = new Queue<AddrbasedataModel.Provinces>();
+        public static void StartUp()
+        {
+            IsRun = true;
+            System.Threading.Thread insertTh = new System.Threading.Thread(new System.Threading.ThreadStart(InsertThread));
+            insertTh.Start();
+        }
+
+        public static void AboutThread()
+        {
+            IsRun = false;
+        }
+
+        public static void BeginInsert(AddrbasedataModel.Provinces Item)
+        {
+            Insert_Queue.Enqueue(Item);
+        }
+
+        private static void  InsertThread()
+        {
+            while (IsRun)
+            {
+                System.Threading.Thread.Sleep(1000);
+                while (Insert_Queue.Count > 0)
+                {
+                    AddrbasedataModel.Provinces item = Insert_Queue.Dequeue();
+                    AddrbasedataDAL.Provinces.Insert_Provinces(item);
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
+        }
+    }
+}
