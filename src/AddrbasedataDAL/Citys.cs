@@ -12,7 +12,7 @@ namespace AddrbasedataDAL
         #region 初始静态数据
         private static bool _isChange = true;
         private static AddrbasedataModel.Citys_List _staticData;
-        private static AddrbasedataModel.Citys_List _errorData = new AddrbasedataModel.Citys_List();/*暂存错误数据*/
+        private static AddrbasedataModel.Citys_List _errorData;/*暂存错误数据*/
         private static AddrbasedataModel.Citys_List ErrorDataList
         {
             get { return _errorData; }
@@ -256,7 +256,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                return ((int)(dt.Rows[0][0]));
+                return Convert.ToInt32(dt.Rows[0][0]);
             }
             else
             {
@@ -277,7 +277,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                return ((int)(dt.Rows[0][0]));
+                return Convert.ToInt32(dt.Rows[0][0]);
             }
             else
             {
@@ -300,7 +300,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                int recordCount = ((int)(dt.Rows[0][0]));
+                int recordCount = Convert.ToInt32(dt.Rows[0][0]);
                 return recordCount % PageSize == 0 ? recordCount / PageSize : recordCount / PageSize + 1;
             }
             else
@@ -325,7 +325,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                int recordCount = ((int)(dt.Rows[0][0]));
+                int recordCount = Convert.ToInt32(dt.Rows[0][0]);
                 return recordCount % PageSize == 0 ? recordCount / PageSize : recordCount / PageSize + 1;
             }
             else

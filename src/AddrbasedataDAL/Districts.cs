@@ -19,7 +19,7 @@ namespace AddrbasedataDAL
         /// <summary>
         /// 保存错误日志数据
         /// </summary>
-        private static Districts_List _errorData = new Districts_List();
+        private static Districts_List _errorData;
         private static Districts_List ErrorDataList
         {
             get
@@ -260,7 +260,7 @@ namespace AddrbasedataDAL
 
             if (dt != null)
             {
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             }
             else
             {
@@ -279,7 +279,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             }
             else
             {
@@ -303,7 +303,7 @@ namespace AddrbasedataDAL
 
             if (dt != null)
             {
-                int total = (int)dt.Rows[0][0];
+                int total = Convert.ToInt32(dt.Rows[0][0]);
                 return total % PageSize == 0 ? total / PageSize : total / PageSize + 1;
             }
             else
@@ -326,7 +326,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                int total = (int)dt.Rows[0][0];
+                int total = Convert.ToInt32(dt.Rows[0][0]);
                 return total % PageSize == 0 ? total / PageSize : total / PageSize + 1;
             }
             else
@@ -367,7 +367,7 @@ namespace AddrbasedataDAL
             s1.AppendFormat("'{0}',", (item.CityCode ?? "").Replace("'", "''"));
             s1.AppendFormat("'{0}',", (item.DistrictName ?? "").Replace("'", "''"));
             s1.AppendFormat("'{0}',", (item.DistrictCode ?? "").Replace("'", "''"));
-            s1.AppendFormat("'{0}',", item.Creatime.Value);
+            s1.AppendFormat("'{0}'", item.Creatime.Value);
 
             sql += s1.ToString() + ")";
             return sql;

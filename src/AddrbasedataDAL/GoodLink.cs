@@ -21,11 +21,10 @@ namespace AddrbasedataDAL
         static bool _isChange = true;
         private static AddrbasedataModel.GoodLink_List _staticData;
         /// <summary>
-        /// Inserts that failed are collected here when the caller asks for them to be kept. The
-        /// list is created eagerly, so the null check before Load only matters if something clears
-        /// it.
+        /// Inserts that failed are collected here when the caller asks for them to be kept. It starts
+        /// null, so the first failure loads the failures saved before.
         /// </summary>
-        private static AddrbasedataModel.GoodLink_List _errorData = new GoodLink_List();
+        private static AddrbasedataModel.GoodLink_List _errorData;
 
         private static AddrbasedataModel.GoodLink_List ErrorDataList
         {
@@ -316,11 +315,11 @@ namespace AddrbasedataDAL
             DataTable dt = TalleRa.DbConnCls.ExecuteQueryToDataTable(commandText, dbConn);
             DALCommon.ReturnDbConn(dbConn);
 
-            // The cast requires the count column to arrive as an int. A null table yields -1
+            // SQLite returns the count as Int64, so it is converted. A null table yields -1
             // rather than a count, so callers must tell -1 apart from an empty table, which yields
             // 0.
             if (dt != null)
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             else
                 return -1;
 
@@ -337,7 +336,7 @@ namespace AddrbasedataDAL
             DataTable dt = TalleRa.DbConnCls.ExecuteQueryToDataTable(commandText, dbConn);
             DALCommon.ReturnDbConn(dbConn);
             if (dt != null)
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             else
                 return -1;
 
@@ -361,7 +360,7 @@ namespace AddrbasedataDAL
 
             if (dt != null)
             {
-                int dtCount = (int)dt.Rows[0][0];
+                int dtCount = Convert.ToInt32(dt.Rows[0][0]);
                 // This is a ceiling division. For example, 45 rows with page size 20 gives 3
                 // pages, and 40 rows gives 2. An empty table gives 0 pages.
                 return (dtCount) % PageSize == 0 ? (dtCount) / PageSize : (dtCount) / PageSize + 1;
@@ -390,7 +389,7 @@ namespace AddrbasedataDAL
 
             if (dt != null)
             {
-                int dtCount = (int)dt.Rows[0][0];
+                int dtCount = Convert.ToInt32(dt.Rows[0][0]);
                 return (dtCount) % PageSize == 0 ? (dtCount) / PageSize : (dtCount) / PageSize + 1;
             }
             else

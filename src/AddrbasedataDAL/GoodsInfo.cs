@@ -12,7 +12,7 @@ namespace AddrbasedataDAL
 	{
 		private static bool _isChange = true;
 		private static GoodsInfo_List _staticData;
-		private static GoodsInfo_List _errorData = new GoodsInfo_List();
+		private static GoodsInfo_List _errorData;
 		private static GoodsInfo_List ErrorDataList
 		{
 			get
@@ -196,7 +196,7 @@ namespace AddrbasedataDAL
 			DALCommon.ReturnDbConn(conn);
 			if (tab != null)
 			{
-				return (int)tab.Rows[0][0];
+				return Convert.ToInt32(tab.Rows[0][0]);
 			}
 			return -1;
 		}
@@ -213,7 +213,7 @@ namespace AddrbasedataDAL
 			DALCommon.ReturnDbConn(conn);
 			if (tab != null)
 			{
-				return (int)tab.Rows[0][0];
+				return Convert.ToInt32(tab.Rows[0][0]);
 			}
 			return -1;
 		}
@@ -231,7 +231,7 @@ namespace AddrbasedataDAL
 			DALCommon.ReturnDbConn(conn);
 			if (tab != null)
 			{
-				int rows = (int)tab.Rows[0][0];
+				int rows = Convert.ToInt32(tab.Rows[0][0]);
 				return rows % PageSize == 0 ? rows / PageSize : rows / PageSize + 1;
 			}
 			return -1;
@@ -251,7 +251,7 @@ namespace AddrbasedataDAL
 			DALCommon.ReturnDbConn(conn);
 			if (tab != null)
 			{
-				int rows = (int)tab.Rows[0][0];
+				int rows = Convert.ToInt32(tab.Rows[0][0]);
 				return rows % PageSize == 0 ? rows / PageSize : rows / PageSize + 1;
 			}
 			return -1;
@@ -299,7 +299,7 @@ namespace AddrbasedataDAL
 			sb.AppendFormat("'{0}',", EscapeSql(item.Colors));
 			sb.AppendFormat("'{0}',", EscapeSql(item.Sizes));
 			sb.AppendFormat("{0},", item.PublishState.Value);
-			sb.AppendFormat("'{0}',", EscapeSql(item.URL));
+			sb.AppendFormat("'{0}'", EscapeSql(item.URL));
 			strSql = strSql + sb.ToString() + ")";
 			return strSql;
 		}

@@ -19,7 +19,7 @@ namespace AddrbasedataDAL
         /// </summary>
         static bool _isChange = true;
 
-        static AddrbasedataModel.OrderInfo_List _errorData = new AddrbasedataModel.OrderInfo_List();
+        static AddrbasedataModel.OrderInfo_List _errorData;
         /// <summary>
         /// 插入不成功的数据
         /// </summary>
@@ -212,7 +212,7 @@ namespace AddrbasedataDAL
             DataTable dt = DbConnCls.ExecuteQueryToDataTable(sqlcmd, conn); ;
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             else return -1;
         }
         /// <summary>
@@ -227,7 +227,7 @@ namespace AddrbasedataDAL
             DataTable dt = DbConnCls.ExecuteQueryToDataTable(sqlcmd, conn); ;
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             else return -1;
         }
         /// <summary>
@@ -244,7 +244,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                int count = (int)dt.Rows[0][0];
+                int count = Convert.ToInt32(dt.Rows[0][0]);
                 return count % PageSize == 0 ? (count / PageSize) : (count / PageSize + 1);
             }
             else return -1;
@@ -264,7 +264,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                int count = (int)dt.Rows[0][0];
+                int count = Convert.ToInt32(dt.Rows[0][0]);
                 return count % PageSize == 0 ? (count / PageSize) : (count / PageSize + 1);
             }
             else return -1;

@@ -14,7 +14,7 @@ namespace AddrbasedataDAL
 	{
 		static bool _isChange = true;
 		static OrderInfoEx_List _staticData;
-		static OrderInfoEx_List _errorData = new OrderInfoEx_List();
+		static OrderInfoEx_List _errorData;
 		static OrderInfoEx_List ErrorDataList { get { return _errorData; } }
 
 		#region Select
@@ -207,7 +207,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn); 
 			if (dt != null)
 			{
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             }
 			else
 			{
@@ -226,7 +226,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn); 
 			if (dt != null)
 			{
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             }
 			else
 			{
@@ -248,7 +248,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn); 
             if (dt != null)
             {
-                int count = (int)dt.Rows[0][0];
+                int count = Convert.ToInt32(dt.Rows[0][0]);
                 return (count % PageSize == 0) ? (count / PageSize) : (count / PageSize + 1);
             }
             else
@@ -271,7 +271,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                int count = (int)dt.Rows[0][0];
+                int count = Convert.ToInt32(dt.Rows[0][0]);
                 return (count % PageSize == 0) ? (count / PageSize) : (count / PageSize + 1);
             }
             else

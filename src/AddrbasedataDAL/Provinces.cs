@@ -10,7 +10,7 @@ namespace AddrbasedataDAL
     public class Provinces
     {
         private static bool _isChange = true;
-        private static Provinces_List _errorData = new Provinces_List();
+        private static Provinces_List _errorData;
         private static Provinces_List _staticData = null;
         private static Provinces_List ErrorDataList { get { return _errorData; } }
 
@@ -157,7 +157,7 @@ namespace AddrbasedataDAL
             DataTable dt = TalleRa.DbConnCls.ExecuteQueryToDataTable(sql, conn);
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             else
                 return -1;
         }
@@ -169,7 +169,7 @@ namespace AddrbasedataDAL
             DataTable dt = TalleRa.DbConnCls.ExecuteQueryToDataTable(sql, conn);
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
-                return (int)dt.Rows[0][0];
+                return Convert.ToInt32(dt.Rows[0][0]);
             else
                 return -1;
         }
@@ -186,7 +186,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                int count = (int)dt.Rows[0][0];
+                int count = Convert.ToInt32(dt.Rows[0][0]);
                 int ret = count % PageSize == 0 ? (count / PageSize) : (count / PageSize + 1);
                 return ret;
             }
@@ -204,7 +204,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (dt != null)
             {
-                int count = (int)dt.Rows[0][0];
+                int count = Convert.ToInt32(dt.Rows[0][0]);
                 int ret = count % PageSize == 0 ? (count / PageSize) : (count / PageSize + 1);
                 return ret;
             }

@@ -13,7 +13,7 @@ namespace AddrbasedataDAL
     {
         private static bool _isChange=true;
         private static AddrbasedataModel.Streets_List _staticData;
-        private static AddrbasedataModel.Streets_List _errorData = new AddrbasedataModel.Streets_List();
+        private static AddrbasedataModel.Streets_List _errorData;
         private static AddrbasedataModel.Streets_List ErrorDataList
         {
             get { return Streets._errorData; }
@@ -181,7 +181,7 @@ namespace AddrbasedataDAL
             const string commandText = @"select count(StreetId) from [Streets]";
             DataTable resultTable = DbConnCls.ExecuteQueryToDataTable(commandText, conn);
             DALCommon.ReturnDbConn(conn);
-            return resultTable!=null?(int)resultTable.Rows[0][0]:-1;
+            return resultTable!=null?Convert.ToInt32(resultTable.Rows[0][0]):-1;
         }
 		
 		        public static int GetCount(string where)
@@ -190,7 +190,7 @@ namespace AddrbasedataDAL
             string commandText = @"select count(StreetId) from [Streets] where " + where;
             DataTable resultTable = DbConnCls.ExecuteQueryToDataTable(commandText, conn);
             DALCommon.ReturnDbConn(conn);
-            return resultTable!=null?(int)resultTable.Rows[0][0]:-1;
+            return resultTable!=null?Convert.ToInt32(resultTable.Rows[0][0]):-1;
         }
 
         public static int GetPageCount(int PageSize)
@@ -202,7 +202,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (resultTable != null)
             {
-                int recordSum = (int)resultTable.Rows[0][0];
+                int recordSum = Convert.ToInt32(resultTable.Rows[0][0]);
                 return ((recordSum % PageSize) == 0) ? (recordSum / PageSize) : ((recordSum / PageSize) + 1);
             }
             else
@@ -220,7 +220,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (resultTable != null)
             {
-                int recordSum = (int)resultTable.Rows[0][0];
+                int recordSum = Convert.ToInt32(resultTable.Rows[0][0]);
                 return ((recordSum % PageSize) == 0) ? (recordSum / PageSize) : ((recordSum / PageSize) + 1);
             }
             else
@@ -265,7 +265,7 @@ namespace AddrbasedataDAL
 
             db_paramValues.AppendFormat("'{0}',", EscapeSql(item.StreetCode));
 
-            db_paramValues.AppendFormat("'{0}',", item.Creatime.Value);
+            db_paramValues.AppendFormat("'{0}'", item.Creatime.Value);
 
             commandText += db_paramValues.ToString() + ")";
             return commandText;

@@ -86,7 +86,7 @@ namespace AddrbasedataDAL
             const string commandText = @"select count(*) from [V_OrderInfo]";
             DataTable resultTable = DbConnCls.ExecuteQueryToDataTable(commandText, conn);
             DALCommon.ReturnDbConn(conn);
-            return resultTable != null ? (int)resultTable.Rows[0][0] : -1;
+            return resultTable != null ? Convert.ToInt32(resultTable.Rows[0][0]) : -1;
         }
 
         public static int GetCount(string where)
@@ -95,7 +95,7 @@ namespace AddrbasedataDAL
             string commandText = @"select count(*) from [V_OrderInfo] where " + where;
             DataTable resultTable = DbConnCls.ExecuteQueryToDataTable(commandText, conn);
             DALCommon.ReturnDbConn(conn);
-            return resultTable != null ? (int)resultTable.Rows[0][0] : -1;
+            return resultTable != null ? Convert.ToInt32(resultTable.Rows[0][0]) : -1;
         }
 
         public static int GetPageCount(int PageSize)
@@ -107,7 +107,7 @@ namespace AddrbasedataDAL
             DALCommon.ReturnDbConn(conn);
             if (resultTable != null)
             {
-                int recordSum = (int)resultTable.Rows[0][0];
+                int recordSum = Convert.ToInt32(resultTable.Rows[0][0]);
                 return ((recordSum % PageSize) == 0) ? (recordSum / PageSize) : ((recordSum / PageSize) + 1);
             }
             else
