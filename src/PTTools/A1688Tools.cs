@@ -598,5 +598,30 @@ namespace PTTools
                 return goodInfo;
             }
         }
+
+        public string Login(string uName, string passwd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_ItemInfoByGoodID(string GoodID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Model.Category_List Get_Category()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Model.Category_List Get_Category(string cateID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_Brands(string CategoryID)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

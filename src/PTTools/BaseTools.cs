@@ -10,7 +10,7 @@ namespace PTTools
     /// <summary>
     /// Static string, encoding and conversion helpers shared by the site parsers.
     /// </summary>
-    public class BaseTools
+    public static class BaseTools
     {
         private static DateTime dt = DateTime.MinValue;
 
@@ -46,8 +46,8 @@ namespace PTTools
         /// <param name="newStr">替换新字符</param>
         /// <returns></returns>
         public static List<string> str_FindStr(string str, string beginStr, string endStr,
-            int ReturnCount, bool isAll, bool isLTrim, bool isRTrim, string addLStr, string addRStr,
-            string oldStr, string newStr)
+            int ReturnCount = 0, bool isAll = false, bool isLTrim = false, bool isRTrim = false, string addLStr = "", string addRStr = "",
+            string oldStr = "", string newStr = "")
         {
             int beginIndex = -1;
             int endIndex = 0;
@@ -256,7 +256,7 @@ namespace PTTools
         /// </summary>
         /// <param name="colorStr"></param>
         /// <returns></returns>
-        public static Color ConvertColor(string colorStr)
+        public static Color ConvertColor(this string colorStr)
         {
             colorStr = colorStr.Replace("#", "").Replace("'", "");
             int[] c = new int[3];

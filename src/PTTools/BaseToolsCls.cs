@@ -145,6 +145,14 @@ namespace PTTools
             }
         }
 
+        /// <summary>
+        /// 带会话Cookie、无附加头、按UTF-8读取返回内容的简写形式
+        /// </summary>
+        public string OpenUrl(string url, string Method, string postData, bool useCookie = true)
+        {
+            return OpenUrl(url, Method, postData, useCookie, null, Encoding.UTF8);
+        }
+
 
 
 

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Web;
-using CefSharp;
 using System.Security.Cryptography;
 using System.Web.UI;
 using System.Windows.Forms;

@@ -1736,5 +1736,10 @@ namespace PTTools
             return "";
         }
 
+
+        public Dictionary<string, string> Get_ItemInfoByGoodID(string GoodID)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

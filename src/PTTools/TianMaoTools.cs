@@ -6,6 +6,7 @@ using System.Management;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using static PTTools.BaseTools;
 
 namespace PTTools
 {
@@ -803,6 +804,31 @@ namespace PTTools
                 info.SkuMap.Add(sku.SkuID, sku);
             }
             return info;
+        }
+
+        public string Login(string uName, string passwd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_ItemInfoByGoodID(string GoodID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Model.Category_List Get_Category()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Model.Category_List Get_Category(string cateID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_Brands(string CategoryID)
+        {
+            throw new NotImplementedException();
         }
     }
 }

@@ -229,5 +229,30 @@ namespace PTTools
             PTTools.Model.GoodInfo model = getGoodInfo(jsonResultDict);
             return model;
         }
+
+        public string Login(string uName, string passwd)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_ItemInfoByGoodID(string GoodID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Model.Category_List Get_Category()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Model.Category_List Get_Category(string cateID)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Dictionary<string, string> Get_Brands(string CategoryID)
+        {
+            throw new NotImplementedException();
+        }
     }
 }
