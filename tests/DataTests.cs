@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     [Collection("All")]
-    public class DataTests
+    public class DataTests : TestBase
     {
         [Fact]
         public void AddressTablesCrud()

@@ -12,8 +12,24 @@ namespace Tests
         public static string DbPath => "test.db";
         public static string ModelDir => ConfigurationManager.AppSettings["ModelSavePath"];
 
+        static readonly System.Reflection.FieldInfo ConfigSystem = typeof(ConfigurationManager).GetField("configSystem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+        static object appConfig;
+
+        /// <summary>
+        /// Mono's System.Web (HttpUtility) swaps ConfigurationManager over to the web configuration,
+        /// which in the test runner's domain no longer sees the test assembly's config; each test
+        /// starts from the application configuration again.
+        /// </summary>
+        public static void RestoreConfig()
+        {
+            if (ConfigSystem == null) return;
+            if (appConfig == null) appConfig = ConfigSystem.GetValue(null);
+            else ConfigSystem.SetValue(null, appConfig);
+        }
+
         public Fixture()
         {
+            RestoreConfig();
             if (File.Exists(DbPath)) File.Delete(DbPath);
             Directory.CreateDirectory(ModelDir);
             foreach (var f in Directory.GetFiles(ModelDir)) { File.SetAttributes(f, FileAttributes.Normal); File.Delete(f); }
@@ -30,6 +46,11 @@ namespace Tests
         {
             TalleRa.AppLog.AboutThread();
         }
+    }
+
+    public abstract class TestBase
+    {
+        protected TestBase() { Fixture.RestoreConfig(); }
     }
 
     [CollectionDefinition("All")]

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     [Collection("All")]
-    public class TalleRaTests
+    public class TalleRaTests : TestBase
     {
         [Fact]
         public void ErrorLogIsWrittenToFile()

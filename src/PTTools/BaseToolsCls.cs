@@ -158,8 +158,8 @@ namespace PTTools
 
 
         /// <summary>
-        /// Turns the separator-joined dictionary from Get_ItemInfo into a GoodInfo. 商品尺码, 商品属性 and
-        /// 商品SKU图构造 are read without a key check and throw if absent.
+        /// Turns the separator-joined dictionary from Get_ItemInfo into a GoodInfo. A missing key reads
+        /// as empty.
         /// </summary>
         protected Model.GoodInfo getGoodInfo(Dictionary<string, string> dic)
         {
@@ -195,7 +195,7 @@ namespace PTTools
 
 
             Dictionary<string, string> ChicunDic = new Dictionary<string, string>();
-            string[] ChicunArry = (dic["商品尺码"]).Replace("\r", "").Replace("\n", "").Split(new string[] { CollocValueSeg, CollocValueSeg2 }, StringSplitOptions.RemoveEmptyEntries);
+            string[] ChicunArry = (dic.ContainsKey("商品尺码") ? dic["商品尺码"] : "").Replace("\r", "").Replace("\n", "").Split(new string[] { CollocValueSeg, CollocValueSeg2 }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string ch in ChicunArry)
             {
                 ChicunDic.Add(ch, "");
@@ -203,18 +203,18 @@ namespace PTTools
             goodInfo.Specification.Add("商品尺码", ChicunDic);
 
 
-            string[] PaopertyArry = (dic["商品属性"]).Replace("\r", "").Replace("\n", "").Split(new string[] { CollocValueSeg, CollocValueSeg2 }, StringSplitOptions.RemoveEmptyEntries);
+            string[] PaopertyArry = (dic.ContainsKey("商品属性") ? dic["商品属性"] : "").Replace("\r", "").Replace("\n", "").Split(new string[] { CollocValueSeg, CollocValueSeg2 }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string pros in PaopertyArry)
             {
-                // Each property must contain a ':' with text on both sides, or [1] throws. Values
+                // A property is "name:value" or a name alone, which gets an empty value. Values
                 // containing ':' are cut at the first one.
                 string[] proArry = pros.Split(":".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                goodInfo.PropertyDic.Add(proArry[0], proArry[1]);
+                goodInfo.PropertyDic.Add(proArry[0], proArry.Length > 1 ? proArry[1] : "");
             }
 
 
 
-            string skumapstr = dic["商品SKU图构造"];
+            string skumapstr = dic.ContainsKey("商品SKU图构造") ? dic["商品SKU图构造"] : "";
             string[] SkuMapArry = skumapstr.Replace("\r", "").Replace("\n", "").Split(new string[] { CollocValueSeg }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string skuStr in SkuMapArry)
             {

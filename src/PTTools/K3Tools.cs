@@ -73,7 +73,7 @@ namespace PTTools
                 else
                     tempStr1 = h;
             }
-            toret.Add("[商品详情图]:", tempStr1);
+            toret.Add("商品详情图", tempStr1);
 
 
             hou1 = "<p class=\"bot b_size\">";
@@ -144,7 +144,7 @@ namespace PTTools
             List<string> skuMapStr = new List<string>();
             // goodPicList stays empty here, so every record gets "0" as its image field and the
             // count check below takes the else branch.
-            skuMapStr = GetSkuMapStr(goodSizeList, goodColorNameList, goodPicList, "", "");
+            skuMapStr = GetSkuMapStr(goodSizeList, goodColorNameList, goodPicList, "", jiage);
 
 
             if (goodSizeList.Count > 0 && goodColorNameList.Count > 0 && goodPicList.Count > 0)

@@ -174,7 +174,8 @@ namespace PTTools
             {
                 sFinder11_Str0 = "{\"tables\":[[";
                 sFinder11_Str1 = "]]";
-                retValues = BaseTools.str_FindStr(getpage_str, sFinder11_Str0, sFinder11_Str1, 0, true, false, false, "", "", "", "");
+                // The end marker takes the last row's closing bracket, so it is added back.
+                retValues = BaseTools.str_FindStr(getpage_str, sFinder11_Str0, sFinder11_Str1, 0, true, false, false, "", "]", "", "");
                 if (retValues != null && retValues.Count > 0)
                 {
                     sFinder11_Str0 = "[";

@@ -183,7 +183,7 @@ namespace PTTools
                 // Unsupported URLs throw here, while Get_GoodInfo returns null in the same case.
                 throw new Exception("暂时不支持解析指定的页面! url=" + GoodUrl);
             }
-            Dictionary<string, string> d = pt.Get_ItemInfo(goodBody, 1, 1, 1);
+            Dictionary<string, string> d = pt.Get_ItemInfo(goodBody, Sku0, IsGoodId_Code, IsColor_SkuPic);
             foreach (string k in d.Keys)
             {
                 // Dictionary.Add throws on duplicates. Parser keys that already exist, such as
@@ -303,7 +303,7 @@ namespace PTTools
                 return null;
             }
             // The parser may return null, and the 3e3e parser always does, hence the check.
-            GoodInfo goodInfo = pt.Get_GoodInfo(goodBody, 1, 1, 1);
+            GoodInfo goodInfo = pt.Get_GoodInfo(goodBody, Sku0, IsGoodId_Code, IsColor_SkuPic);
             if (goodInfo != null)
             {
                 // Url gets the fetched address, so detail.1688 links are stored in their m.1688
@@ -361,7 +361,7 @@ namespace PTTools
             // Records are split on "*M*-*FG2*" and fields on "*M*-*FG3*". RemoveEmptyEntries drops
             // empty records and empty fields, so one empty field shifts every later index. Empty
             // skuData leaves only the headers.
-            string[] skuList = skuData.Split(new string[] { fg2 }, StringSplitOptions.RemoveEmptyEntries);
+            string[] skuList = skuData.Replace("\r", "").Replace("\n", "").Split(new string[] { fg2 }, StringSplitOptions.RemoveEmptyEntries);
             // Columns are rebuilt on each call, so the grid always has exactly these seven.
             dgv.Columns.Clear();
             dgv.Rows.Clear();

@@ -118,11 +118,9 @@ namespace PTTools
 
             sstr = "<ul id=\"J_UlThumb\" class=\"tb-thumb tb-clearfix\">";
             estr = "</ul>";
-            // findStr here still holds the category search result, so thumbnails are read only
-            // when a data-catid was found.
+            findStr = BaseTools.str_FindStr(GoodPageStr, sstr, estr, 1, false, false, false, "", "", "", "");
             if (findStr != null && findStr.Count > 0)
             {
-                findStr = BaseTools.str_FindStr(GoodPageStr, sstr, estr, 1, false, false, false, "", "", "", "");
                 sstr = "<img data-src=\"";
                 estr = "\"";
                 // The "_50x50.jpg" argument is passed to str_FindStr with each thumbnail URL.
@@ -552,9 +550,9 @@ namespace PTTools
 
             sstr = "<ul id=\"J_UlThumb\" class=\"tb-thumb tb-clearfix\">";
             estr = "</ul>";
+            findStr = BaseTools.str_FindStr(GoodPageStr, sstr, estr, 1, false, false, false, "", "", "", "");
             if (findStr != null && findStr.Count > 0)
             {
-                findStr = BaseTools.str_FindStr(GoodPageStr, sstr, estr, 1, false, false, false, "", "", "", "");
                 sstr = "<img data-src=\"";
                 estr = "\"";
                 findStr = BaseTools.str_FindStr(findStr[0], sstr, estr, 0,

@@ -71,11 +71,11 @@ namespace PTTools
             }
 
             //商品主图
+            tempStr = "<ul id=\"J_UlThumb\" class=\"tb-thumb tm-clear\">";
+            endStr = "</ul>";
+            result = str_FindStr(GoodPageStr, tempStr, endStr, 1, false, false, false);
             if (result != null && result.Count > 0)
             {
-                tempStr = "<ul id=\"J_UlThumb\" class=\"tb-thumb tm-clear\">";
-                endStr = "</ul>";
-                result = str_FindStr(GoodPageStr, tempStr, endStr, 1, false, false, false);
 
                 tempStr = "<img src=\"";
                 endStr = ".jpg";
@@ -476,17 +476,18 @@ namespace PTTools
             if (result.Count > 0)
             {
                 info.CategoryID = result[0];
-                // The category id is expected to exist in AllCategory; the indexer is used with no
-                // existence check.
-                info.Category = PTCommonTools.ptInfo.AllCategory[result[0]];
+                if (PTCommonTools.ptInfo.AllCategory != null && PTCommonTools.ptInfo.AllCategory.ContainsKey(result[0]))
+                {
+                    info.Category = PTCommonTools.ptInfo.AllCategory[result[0]];
+                }
             }
 
             //商品主图
+            tempStr = "<ul id=\"J_UlThumb\" class=\"tb-thumb tm-clear\">";
+            endStr = "</ul>";
+            result = str_FindStr(GoodPageStr, tempStr, endStr, 1, false, false, false);
             if (result != null && result.Count > 0)
             {
-                tempStr = "<ul id=\"J_UlThumb\" class=\"tb-thumb tm-clear\">";
-                endStr = "</ul>";
-                result = str_FindStr(GoodPageStr, tempStr, endStr, 1, false, false, false);
 
                 tempStr = "<img src=\"";
                 endStr = ".jpg";

@@ -8,7 +8,7 @@ namespace PTTools
 
     /// <summary>
     /// Page scraper for another shop with the same output keys. It differs in its markers, and it
-    /// reports an original price and a discount price.
+    /// reports a present price (商品现价) and a shop price (商品价格).
     /// </summary>
     public class hznzcnTools : K3CommonTools, I_PtTools
     {
@@ -69,7 +69,7 @@ namespace PTTools
                 // goodIDTrue holds the original price text, and it is passed to GetSkuMapStr in
                 // the good-id position.
                 goodIDTrue = itemVs[0];
-                dictionary.Add("商品原价", goodIDTrue);
+                dictionary.Add("商品现价", goodIDTrue);
             }
             else
             {
@@ -83,7 +83,7 @@ namespace PTTools
             if (itemVs.Count > 0)
             {
                 discountPrice = itemVs[0];
-                dictionary.Add("商品折扣价", discountPrice);
+                dictionary.Add("商品价格", discountPrice);
             }
             else
             {

@@ -127,13 +127,12 @@ namespace PTTools
             hou1 = "\"ss_av_zvalue\":\"";
             hou2 = "\"";
             hous = DelRepeatData(BaseTools.str_FindStr(ceshi, hou1, hou2, 0));
-            // The list keeps the values as extracted. Only the joined 商品颜色 text goes through
-            // Unicode2String.
-            goodColorNameList = hous;
+            // The colours are decoded with Unicode2String for both 商品颜色 and the SKU rows.
             string tempStrgoodColor = "";
             foreach (string hh in hous)
             {
                 string h = Unicode2String(hh);
+                goodColorNameList.Add(h);
                 if (tempStrgoodColor != "")
                     tempStrgoodColor = tempStrgoodColor + "*M*-*FG2*" + h;
                 else
@@ -149,7 +148,6 @@ namespace PTTools
             // below.
             hous = DelRepeatData(BaseTools.str_FindStr(ceshi, hou1, hou2, 0));
             string tempStrgoodColorPic = "";
-            goodPicList = hous;
             foreach (string h in hous)
             {
                 string str = Unicode2String(h).Replace("\\", "");
@@ -158,6 +156,7 @@ namespace PTTools
                 // Each picture value must hold an https URL ending in _800x800.jpg, because
                 // str1[0] throws otherwise. The stored URL is rewritten to http.
                 List<string> str1 = DelRepeatData(BaseTools.str_FindStr(str, hou1, hou2, 0, false, false, false, "https://", "_800x800.jpg"));
+                goodPicList.Add(str1[0].Replace("https://", "http://"));
                 if (tempStrgoodColorPic != "")
                     tempStrgoodColorPic = tempStrgoodColorPic + "*M*-*FG2*" + str1[0].Replace("https://", "http://");
                 else

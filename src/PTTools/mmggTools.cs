@@ -35,7 +35,7 @@ namespace PTTools
                 toret.Add("商品标题", hous[0]);
             else
             {
-                toret.Add("商品价格存在", "0");
+                toret.Add("商品存在", "0");
                 return toret;
             }
 
@@ -49,7 +49,7 @@ namespace PTTools
                 toret.Add("商品价格", jiage);
             }
             else
-                toret.Add("商品存在", "0");
+                toret.Add("商品价格存在", "0");
 
 
             hou1 = "class=\"box_input_img\"";
