@@ -19,7 +19,7 @@ namespace Tests
     public class FakeProxy : IDisposable
     {
         public class Req { public string Method, Url, Body; public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase); }
-        public class Reply { public byte[] Body; public string Headers = ""; }
+        public class Reply { public byte[] Body; public string Headers = ""; public bool Once; }
 
         public readonly List<Req> Requests = new List<Req>();
         readonly List<KeyValuePair<string, Reply>> replies = new List<KeyValuePair<string, Reply>>();
@@ -40,6 +40,13 @@ namespace Tests
         public FakeProxy On(string prefix, string text, Encoding enc = null, string headers = "")
         {
             lock (replies) replies.Add(new KeyValuePair<string, Reply>(prefix, new Reply { Body = (enc ?? Encoding.UTF8).GetBytes(text), Headers = headers }));
+            return this;
+        }
+
+        /// <summary>Serves text to the first matching request only, before any lasting reply.</summary>
+        public FakeProxy Once(string prefix, string text)
+        {
+            lock (replies) replies.Add(new KeyValuePair<string, Reply>(prefix, new Reply { Body = Encoding.UTF8.GetBytes(text), Once = true }));
             return this;
         }
 
@@ -105,7 +112,12 @@ namespace Tests
                     }
                     lock (Requests) Requests.Add(req);
                     Reply r;
-                    lock (replies) r = replies.LastOrDefault(kv => req.Url.StartsWith(kv.Key)).Value;
+                    lock (replies)
+                    {
+                        var once = replies.FirstOrDefault(kv => kv.Value.Once && req.Url.StartsWith(kv.Key));
+                        if (once.Value != null) replies.Remove(once);
+                        r = once.Value ?? replies.LastOrDefault(kv => !kv.Value.Once && req.Url.StartsWith(kv.Key)).Value;
+                    }
                     byte[] body = r == null ? new byte[0] : r.Body;
                     Write(s, (r == null ? "HTTP/1.1 404 Not Found" : "HTTP/1.1 200 OK") + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n" + (r == null ? "" : r.Headers) + "\r\n");
                     s.Write(body, 0, body.Length);

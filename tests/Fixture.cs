@@ -30,6 +30,10 @@ namespace Tests
         public Fixture()
         {
             RestoreConfig();
+            // the log writers read their folder once, while the test configuration is in force
+            TalleRa.AppLog.StartUp();
+            // an exception in a dialog's handler fails the test instead of opening an error window
+            System.Windows.Forms.Application.SetUnhandledExceptionMode(System.Windows.Forms.UnhandledExceptionMode.ThrowException);
             if (File.Exists(DbPath)) File.Delete(DbPath);
             Directory.CreateDirectory(ModelDir);
             foreach (var f in Directory.GetFiles(ModelDir)) { File.SetAttributes(f, FileAttributes.Normal); File.Delete(f); }

@@ -901,9 +901,7 @@ namespace PTTools
                             dicAll.Add(lst2.ID, lst2.getPath());
                         }
 
-                        // This level tests the parent's haveChildCate, which is already true
-                        // inside this block, so every second-level entry is queried for children.
-                        if (lst.haveChildCate)
+                        if (lst2.haveChildCate)
                         {
                             lst2.ChildCategory = Get_Category(lst2.ID);
                             foreach (Category lst3 in lst2.ChildCategory)

@@ -393,8 +393,7 @@ namespace TaoBaoModel
                     {
                         string value = BaseTools.FindValue(uic.Title, goodInfo.PropertyDic);
                         string str2 = GetSubmitStr2(uic, value,goodInfo);
-                        // Empty fragments mean "skip". A null fragment from an unknown type is
-                        // different: it is not equal to "", so it is appended as an empty piece.
+                        // Empty fragments mean "skip".
                         if (str2 != "") {
                             if (str == "")
                             {
@@ -779,11 +778,10 @@ namespace TaoBaoModel
                     return "";
                 case "propWrap":
                     return "";
-                // An unknown type returns null, not "". The caller adds it to the output because
-                // null is not equal to "".
+                // An unknown type gives an empty fragment, which the callers skip.
                 default:
                     Console.WriteLine("未识别的类型:" + uic.Type + "," + uic.Title);
-                    return null;
+                    return "";
             }
             return str;
         }
@@ -1969,11 +1967,17 @@ namespace TaoBaoModel
             ComboBox cob = (ComboBox)sender;
             string txt = cob.Text.Trim();
             PtPanel ptp = (PtPanel)cob.Parent;
+            if (txt == "")
+            {
+                // The blank placeholder clears the choice, so nothing is submitted for it.
+                ptp.VText = "";
+                ptp.Value = "";
+                ptp.SubmitStr = "";
+                ptp.RefreshValue();
+            }
             foreach (Option opt in (List<Option>)cob.Tag)
             {
-                // An empty selection (the blank placeholder) matches every option. The loop then
-                // runs for each one and ends with the last option selected.
-                if (opt.Text.Trim() == txt|| txt=="")
+                if (opt.Text.Trim() == txt)
                 {
                     ptp.VText = opt.Text;
                     ptp.Value = opt.Value;
@@ -2071,6 +2075,10 @@ namespace TaoBaoModel
             FrmColorSelet.ColorGroups = ctrl.ColorGroups;
             FrmColorSelet.ColorText = txt.Text;
             FrmColorSelet.RemarkText = (txt.Tag == null ? "" :txt.Tag.ToString());
+            if (but.Tag == null)
+            {
+                but.Tag = new Dictionary<string, string>();
+            }
             fcs.ColorsDic = (Dictionary<string, string>)but.Tag;
             fcs.ShowDialog();
             txt.Text = FrmColorSelet.ColorText;

@@ -190,7 +190,10 @@ namespace TaobaoForm
                             {
                                 isFind = true;
                                 CurrButton.ColorText = col.Text;
-                                CurrButton.SelectColor = col.RGB.ConvertColor();
+                                if (col.RGB.IndexOf("#") >= 0)
+                                {
+                                    CurrButton.SelectColor = col.RGB.ConvertColor();
+                                }
                                 CurrButton.Value = col.Value;
                                 CurrButton.Text = numRemart>=remarks.Length?"":remarks[numRemart];
                                 CurrButton.Checked = true;
@@ -246,7 +249,6 @@ namespace TaobaoForm
                 }
             }
             CurrButton.Checked = true;
-            AddColorCtr();
             PanSelectColor.Hide();
         }
         private void Txb_TextChanged(object sender, EventArgs e)
@@ -457,7 +459,7 @@ namespace TaobaoForm
                     if (c is UcColor)
                     {
                         UcColor cc = (UcColor)c;
-                        if (CurrButton != cc && CurrButton.ColorText == cc.ColorText && CurrButton.Text!="选择颜色")
+                        if (CurrButton != cc && CurrButton.ColorText == cc.ColorText && CurrButton.ColorText!="选择颜色")
                         {
                             MessageBox.Show(this, "与其它颜色重复，请修改");
                             PanSelectColor.Show();

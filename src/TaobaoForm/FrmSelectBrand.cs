@@ -103,7 +103,7 @@ namespace TaobaoForm
             }
             BrandStr = lstBrand.SelectedItem.ToString();
             CurrOpt = Options[BrandStr];
-            if (AsyncDic.ContainsKey(BrandStr) && CurrOpt.Items.Count == 0)
+            if (AsyncDic.ContainsKey(BrandStr))
             {
                 CurrOpt.Items = new TaobaoTools().getExControls(AsyncDic[BrandStr]);
             }

@@ -116,7 +116,10 @@ namespace PTTools.Model
             List<TaoBaoModel.UIControl> list = pdc.SmartMatch("宝贝属性", true);
             //先处理宝贝属性；
             string strResult = pdc.GetSubmitStr(list, this);
-            sb.Append("," + strResult);
+            if (strResult != "")
+            {
+                sb.Append("," + strResult);
+            }
             //处理主图
             string strResult1 = "";
             int pos = 0;
@@ -387,8 +390,7 @@ namespace PTTools.Model
                         }
                         Sku_Headers[index].CurrValue = strResult1;
                         string skuValKey = sku_val_key + "$" + setting.Id + ":" + strResult1 + "$";
-                        if (skuKey == "") skuKey = "\"" + setting.Id + "\":{\"value\":\"" + strResult1 + "\",\"text\":\"" + subKey + "\"}";
-                        else skuKey += ",\"" + setting.Id + "\":{\"value\":\"" + strResult1 + "\",\"text\":\"" + subKey + "\"}";
+                        string subSkuKey = (skuKey == "" ? "" : skuKey + ",") + "\"" + setting.Id + "\":{\"value\":\"" + strResult1 + "\",\"text\":\"" + subKey + "\"}";
                         if (index == Sku_Headers.Count - 1)
                         {
                             bool matchValue = true;
@@ -407,7 +409,7 @@ namespace PTTools.Model
                                             {
                                                 headL.CheckValue = pdc.GetColorDef(itemValue)[0].Value;
                                             }
-                                            else if (setting.Text == "尺码")
+                                            else if (headL.Text == "尺码")
                                             {
                                                 headL.CheckValue = pdc.GetSku_SizeDef(itemValue)[0].Value;
                                             }
@@ -429,11 +431,11 @@ namespace PTTools.Model
                                 {
                                     if (skuStr == "")
                                     {
-                                        skuStr = "{" + skuKey + ",\"sku_val_key\":\"" + skuValKey + "\",\"price\":\"" + SkuMap[TheKey].Price + "\",\"quantity\":\"" + SkuMap[TheKey].Stock + "\",\"outerId\":\"" + SkuMap[TheKey].CustomID + "\"}";
+                                        skuStr = "{" + subSkuKey + ",\"sku_val_key\":\"" + skuValKey + "\",\"price\":\"" + SkuMap[TheKey].Price + "\",\"quantity\":\"" + SkuMap[TheKey].Stock + "\",\"outerId\":\"" + SkuMap[TheKey].CustomID + "\"}";
                                     }
                                     else
                                     {
-                                        skuStr += ",{" + skuKey + ",\"sku_val_key\":\"" + skuValKey + "\",\"price\":\"" + SkuMap[TheKey].Price + "\",\"quantity\":\"" + SkuMap[TheKey].Stock + "\",\"outerId\":\"" + SkuMap[TheKey].CustomID + "\"}";
+                                        skuStr += ",{" + subSkuKey + ",\"sku_val_key\":\"" + skuValKey + "\",\"price\":\"" + SkuMap[TheKey].Price + "\",\"quantity\":\"" + SkuMap[TheKey].Stock + "\",\"outerId\":\"" + SkuMap[TheKey].CustomID + "\"}";
                                     }
                                     stock += SkuMap[TheKey].Stock;
                                     break;
@@ -443,11 +445,11 @@ namespace PTTools.Model
                             {
                                 if (skuStr == "")
                                 {
-                                    skuStr = "{" + skuKey + ",\"sku_val_key\":\"" + skuValKey + "\",\"price\":\"" + this.Price + "\",\"quantity\":\"200\",\"outerId\":\"\"}";
+                                    skuStr = "{" + subSkuKey + ",\"sku_val_key\":\"" + skuValKey + "\",\"price\":\"" + this.Price + "\",\"quantity\":\"200\",\"outerId\":\"\"}";
                                 }
                                 else
                                 {
-                                    skuStr += ",{" + skuKey + ",\"sku_val_key\":\"" + skuValKey + "\",\"price\":\"" + this.Price + "\",\"quantity\":\"200\",\"outerId\":\"\"}";
+                                    skuStr += ",{" + subSkuKey + ",\"sku_val_key\":\"" + skuValKey + "\",\"price\":\"" + this.Price + "\",\"quantity\":\"200\",\"outerId\":\"\"}";
                                 }
                                 stock += 200;
                             }
@@ -455,7 +457,7 @@ namespace PTTools.Model
                         }
                         if (index < Sku_Headers.Count - 1)
                         {
-                            getSkuStr(pdc, Sku_Headers, index + 1, ref skuStr, skuKey, skuValKey, ref stock);
+                            getSkuStr(pdc, Sku_Headers, index + 1, ref skuStr, subSkuKey, skuValKey, ref stock);
                         }
                     }
                     break;
