@@ -151,5 +151,14 @@ namespace Tests
             Assert.Equal(free, DAL.DALCommon.GetCurrEnablePoolSize());
             DAL.DALCommon.ReturnDbConn(a);
         }
+        [Fact]
+        public void BadConditionsGiveEmptyListsAndMinusOne()
+        {
+            Assert.Empty(DAL.Citys.Select_Citys("NoSuchColumn=1"));
+            Assert.Equal(-1, DAL.Citys.GetCount("NoSuchColumn=1"));
+            Assert.Equal(-1, DAL.GoodsInfo.GetPageCount("NoSuchColumn=1", 10));
+            Assert.Equal(-3, DAL.GoodLink.Delete_GoodLink("NoSuchColumn=1"));
+            Assert.Contains("NoSuchColumn", TalleRa.DbConnCls.LastSqlErrInfo);
+        }
     }
 }

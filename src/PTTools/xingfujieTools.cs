@@ -5,7 +5,8 @@ namespace PTTools
     using System.Collections.Generic;
 
     /// <summary>
-    /// Page scraper for xingfujie: the title and price come from the page's meta tags (CommonFind).
+    /// Page scraper for xingfujie (and, through it, wbssfs and zhe800): the title and price come
+    /// from the page's meta tags (CommonFind).
     /// </summary>
     public class xingfujieTools : K3CommonTools, I_PtTools
     {
