@@ -13,8 +13,6 @@ namespace Tests
     [Collection("All")]
     public class FetchParserTests : TestBase
     {
-        const string FG2 = "*M*-*FG2*", FG3 = "*M*-*FG3*";
-        static string[] L(params string[] s) { return s; }
 
         public const string JdPage = @"<div class=""sku-name"">京东 衬衫</div><li>商品编号：100</li>
 imageList: [""//img.jd.com/a.jpg"",""jfs/b.jpg""],

@@ -11,7 +11,7 @@ namespace Tests
     [Collection("All")]
     public class ParserTests : TestBase
     {
-        const string FG2 = "*M*-*FG2*", FG3 = "*M*-*FG3*";
+        internal const string FG2 = "*M*-*FG2*", FG3 = "*M*-*FG3*";
         public static readonly Encoding Gbk = Encoding.GetEncoding("gbk");
 
         /// <summary>Checks a GoodInfo; props are "name=value", skus "colour/size/price".</summary>
@@ -27,7 +27,7 @@ namespace Tests
             Assert.Equal(skus, g.SkuMap.Values.Select(s => (s.Specification.ContainsKey(colorKey) ? s.Specification[colorKey] : "") + "/" + (s.Specification.ContainsKey(sizeKey) ? s.Specification[sizeKey] : "") + "/" + s.Price).ToArray());
         }
 
-        static string[] L(params string[] s) { return s; }
+        internal static string[] L(params string[] s) { return s; }
 
         public static readonly string K3Page = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "k3.html"));
 
