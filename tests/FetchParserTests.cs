@@ -40,6 +40,7 @@ colorSize: [{""skuId"":101,""颜色"":""白"",""尺码"":""M""},{""skuId"":102,"
                 var g = pt.Get_GoodInfo(JdPage, 1, 1, 1);
                 Check(g, "京东衬衫", 99.00m, L("https://img.jd.com/a.jpg", "https://img14.360buyimg.com/n0/jfs/b.jpg"), L("http://img.jd.com/d1.jpg"),
                     L("白", "蓝"), L("M", "L"), L("面料=棉"), L("白/M/99.00", "蓝/L/99.00"), "颜色", "尺码");
+                FillSkuRows(d["SKU"], "无", "无");
                 Assert.Null(pt.Get_GoodInfo("x已下架", 1, 1, 1));
             }
         }
@@ -70,7 +71,7 @@ colorSize: [{""skuId"":101,""颜色"":""白"",""尺码"":""M""},{""skuId"":102,"
                 Assert.Equal(L("1:红色/S:40", "2:白色/S:40").Length, g.SkuMap.Count);
                 Assert.Equal(50, g.SkuMap["1"].Stock);
                 Assert.Equal("S", g.SkuMap["2"].Specification["尺码"]);
-                FillSkuRows(d["SKU"], 2);
+                FillSkuRows(d["SKU"], "无", "无");
             }
         }
 
@@ -114,7 +115,7 @@ colorSize: [{""skuId"":101,""颜色"":""白"",""尺码"":""M""},{""skuId"":102,"
                 Assert.Equal("", pt.Get_GoodInfo(TmallPage, 1, 1, 1).Category);
                 // without a category id the main images are still read
                 Assert.Equal("http://img.alicdn.com/t1.jpg", pt.Get_ItemInfo(TmallPage.Replace("categoryId=", "x="), 1, 1, 1)["商品主图"]);
-                FillSkuRows(d["SKU"], 2);
+                FillSkuRows(d["SKU"], "无", "无");
             }
         }
 
@@ -140,7 +141,7 @@ skus"":[{""x"":0,""img"":""http://s.mogucdn.com/c1.jpg"",""size"":""M"",""price"
                 Assert.Equal("59.00~69.00", d["原价"]);
                 Assert.Equal("49.00", d["现价"]);
                 Assert.Equal("s1" + FG3 + "黑色" + FG3 + "M" + FG3 + "http://s.mogucdn.com/c1.jpg" + FG3 + "49.00" + FG3 + "49.00" + FG3 + "8" + FG3 + "s1" + FG3 + "1" + FG2 + "\r\n", d["SKU"]);
-                FillSkuRows(d["SKU"], 1);
+                FillSkuRows(d["SKU"], "有");
                 Assert.Null(pt.Get_GoodInfo(page, 1, 1, 1));
             }
         }
@@ -212,7 +213,7 @@ skus"":[{""x"":0,""img"":""http://s.mogucdn.com/c1.jpg"",""size"":""M"",""price"
                 Assert.Equal(L("面料=棉"), g.PropertyDic.Select(kv => kv.Key + "=" + kv.Value));
                 Assert.Equal(L("红色/M/99.00/5", "红色/L/130.00/7"), g.SkuMap.Values.Select(k => k.Specification["颜色分类"] + "/" + k.Specification["尺码"] + "/" + k.Price + "/" + k.Stock));
                 Assert.Equal(130.00m, g.Price);
-                FillSkuRows(d["商品SKU图构造"], 2);
+                FillSkuRows(d["商品SKU图构造"], "无", "无");
             }
         }
 
@@ -252,19 +253,23 @@ skus"":[{""x"":0,""img"":""http://s.mogucdn.com/c1.jpg"",""size"":""M"",""price"
             string path = System.IO.Path.GetTempFileName();
             using (new FakeProxy().OnBytes("http://img.k3.cn/a1.jpg", bytes))
             {
-                Assert.True(PTCommonTools.getPT("K3").DownloadPicture("http://img.k3.cn/a1.jpg", path));
-                Assert.Equal(bytes, System.IO.File.ReadAllBytes(path));
+                foreach (string site in L("K3", "go22mm", "hznzcn"))
+                {
+                    System.IO.File.WriteAllBytes(path, new byte[100]);
+                    Assert.True(PTCommonTools.getPT(site).DownloadPicture("http://img.k3.cn/a1.jpg", path));
+                    Assert.Equal(bytes, System.IO.File.ReadAllBytes(path));
+                }
                 Assert.False(new BaseToolsCls().DownloadPicture("http://img.k3.cn/missing.jpg", path + ".x"));
             }
             System.IO.File.Delete(path);
         }
 
-        /// <summary>FillSKUData shows every SKU row of a parser's SKU string.</summary>
-        static void FillSkuRows(string sku, int rows)
+        /// <summary>FillSKUData shows every SKU row of a parser's SKU string, with its picture column.</summary>
+        static void FillSkuRows(string sku, params string[] pictures)
         {
             var dgv = new DataGridView();
             Assert.True(new PTCommonTools().FillSKUData(dgv, sku));
-            Assert.Equal(rows, dgv.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+            Assert.Equal(pictures, dgv.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[0].Value));
         }
     }
 }

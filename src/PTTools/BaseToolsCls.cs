@@ -26,8 +26,8 @@ namespace PTTools
                 //返回的 HttpWebResponse 对象的 GetResponseStream 方法，既得到请求网址的响应流
                 using (Stream responseStream = response.GetResponseStream())
                 {
-                    // OpenOrCreate keeps an existing file and writes over it from the start.
-                    FileStream fs = new FileStream(SavePath, FileMode.OpenOrCreate, FileAccess.Write);
+                    // Create empties an existing file, so it ends up holding just the downloaded picture.
+                    FileStream fs = new FileStream(SavePath, FileMode.Create, FileAccess.Write);
                     //根据文件路径创建文件 
                     byte[] bArr = new byte[512];  //按缓冲区大小实例化
                     int size = responseStream.Read(bArr, 0, bArr.Length);  //流的读取

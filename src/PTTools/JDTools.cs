@@ -211,8 +211,9 @@ namespace PTTools {
 
             returnValue.Add("现价", goodPrice);
 
-            // Field order per SKU: skuId, colour, size (each only if present), "-", price, price,
-            // stock 200, product number, "1". A missing 颜色 or 尺码 shifts every later field left.
+            // Field order per SKU: skuId, colour, size (each only if present), "--" (no picture),
+            // price, price, stock 200, product number, "1". A missing 颜色 or 尺码 shifts every later
+            // field left.
             string skus = "";
             foreach (Dictionary<string, string> eachSkuID in skuIdMpis) {
                 // Every colorSize entry must have a skuId, or this indexer throws.
@@ -229,7 +230,7 @@ namespace PTTools {
                     skus += sizeName + sizeStrEvent;
                 }
 
-                string zizhi = "-";
+                string zizhi = "--";
                 skus += zizhi + sizeStrEvent;
 
                 string zhekouPrice = goodPrice;

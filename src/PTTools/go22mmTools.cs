@@ -12,11 +12,6 @@ namespace PTTools
     /// </summary>
     public class go22mmTools : K3CommonTools, I_PtTools
     {
-        public bool DownloadPicture(string PicPath, string SavePath)
-        {
-            throw new NotImplementedException();
-        }
-
         public Dictionary<string, string> Get_Brands(string CategoryID)
         {
             throw new NotImplementedException();

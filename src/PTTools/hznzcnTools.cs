@@ -12,11 +12,6 @@ namespace PTTools
     /// </summary>
     public class hznzcnTools : K3CommonTools, I_PtTools
     {
-        public bool DownloadPicture(string PicPath, string SavePath)
-        {
-            throw new NotImplementedException();
-        }
-
         public Dictionary<string, string> Get_Brands(string CategoryID)
         {
             throw new NotImplementedException();
@@ -33,8 +28,8 @@ namespace PTTools
         }
 
         /// <summary>
-        /// A missing title returns early with "商品存在"=0. A missing original price also sets "商品存在"=0
-        /// but parsing continues.
+        /// A missing title returns early with "商品存在"=0. A missing present price sets "商品现价存在"=0
+        /// and parsing continues.
         /// </summary>
         public Dictionary<string, string> Get_ItemInfo(string GoodPageStr, int Sku0, int IsGoodId_Code, int IsColor_SkuPic)
         {
@@ -73,9 +68,8 @@ namespace PTTools
             }
             else
             {
-                // If the title was found, "商品存在" is already unset at this point, so this Add does
-                // not collide. It marks the item as missing its original price.
-                dictionary.Add("商品存在", "0");
+                // A missing present price does not stop parsing; the shop price is still read.
+                dictionary.Add("商品现价存在", "0");
             }
             begin = "productShopPrice\">";
             end = "</label>";
