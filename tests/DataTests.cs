@@ -38,9 +38,10 @@ namespace Tests
         [Fact]
         public void InsertSqlTextRuns()
         {
-            var now = DateTime.Now;
+            var now = new DateTime(2026, 11, 3, 8, 30, 15);
             var conn = DAL.DALCommon.getDbConn();
             var sqls = new[] {
+                DAL.Provinces.GetInsert_ProvincesSQL(new M.Provinces { ProvinceName = "p", ProvinceCode = "sql0", Creatime = now }),
                 DAL.Citys.GetInsert_CitysSQL(new M.Citys { ProvinceId = 9, ProvinceCode = "9", CityName = "O'Hare", CityCode = "sql1", Creatime = now }),
                 DAL.Districts.GetInsert_DistrictsSQL(new M.Districts { CityId = 9, CityCode = "9", DistrictName = "d", DistrictCode = "sql2", Creatime = now }),
                 DAL.Streets.GetInsert_StreetsSQL(new M.Streets { DistrictId = 9, DistrictCode = "9", StreetName = "s", StreetCode = "sql3", Creatime = now }),
@@ -49,9 +50,10 @@ namespace Tests
             bool ok = TalleRa.DbConnCls.ExecuteTrans(sqls, conn);
             DAL.DALCommon.ReturnDbConn(conn);
             Assert.True(ok, TalleRa.DbConnCls.LastSqlErrInfo);
-            Assert.Equal(1, DAL.Citys.GetCount("CityName='O''Hare'"));
-            Assert.Equal(1, DAL.Districts.GetCount("DistrictCode='sql2'"));
-            Assert.Equal(1, DAL.Streets.GetCount("StreetCode='sql3'"));
+            Assert.Equal(now, DAL.Provinces.Select_Provinces("ProvinceCode='sql0'").Single().Creatime);
+            Assert.Equal(now, DAL.Citys.Select_Citys("CityName='O''Hare'").Single().Creatime);
+            Assert.Equal(now, DAL.Districts.Select_Districts("DistrictCode='sql2'").Single().Creatime);
+            Assert.Equal(now, DAL.Streets.Select_Streets("StreetCode='sql3'").Single().Creatime);
             Assert.Equal(1.5m, DAL.GoodsInfo.Select_GoodsInfo("GoodId=900").Single().Price);
         }
 
@@ -98,8 +100,12 @@ namespace Tests
             Assert.Equal("张三", v[0].Receiver_name);
             Assert.Null(v[1].TaobaoOrderNo);
             Assert.Equal(2, DAL.V_OrderInfo.GetCount("order_sn in ('S1','S2')"));
+            Assert.Equal("S2", DAL.V_OrderInfo.SelectPage_OrderInfo(1, 1, "order_sn in ('S1','S2')", "order_sn", true).Single().Order_sn);
+            Assert.Equal("S2", DAL.V_OrderInfo.SelectPage_OrderInfo(2, 1, "order_sn in ('S1','S2')", "order_sn", false).Single().Order_sn);
+            DAL.OrderInfo.addRefund_status();
+            Assert.Equal(1, DAL.OrderInfo.Insert_OrderInfo(new M.OrderInfo { Order_sn = "S3", UserName = "u" }));
             Assert.Equal(1, DAL.OrderInfoEx.Delete_OrderInfoEx("order_sn='S1'"));
-            Assert.Equal(2, DAL.OrderInfo.Delete_OrderInfo("order_sn in ('S1','S2')"));
+            Assert.Equal(3, DAL.OrderInfo.Delete_OrderInfo("order_sn in ('S1','S2','S3')"));
         }
 
         [Fact]

@@ -595,6 +595,7 @@ namespace AddrbasedataDAL
             DbConnection conn = DALCommon.getDbConn();
             string sqlcmd = "select refund_status from orderinfo  limit 1";
             IDataReader d = DbConnCls.ExecuteQuery(sqlcmd, conn);
+            d?.Close();
             if (d == null)
             {
                 sqlcmd = "ALTER TABLE OrderInfo add [refund_status] nvarchar(10)";
@@ -602,6 +603,7 @@ namespace AddrbasedataDAL
             }
             sqlcmd = "select refund_status from V_OrderInfo  limit 1";
             d = DbConnCls.ExecuteQuery(sqlcmd, conn);
+            d?.Close();
             if (d == null)
             {
                 sqlcmd = "drop view [V_OrderInfo]";
@@ -620,6 +622,7 @@ FROM      OrderInfo LEFT OUTER JOIN
                 ret = DbConnCls.Execute(sqlcmd, conn);
 
             }
+            DALCommon.ReturnDbConn(conn);
         }
         #endregion
     }

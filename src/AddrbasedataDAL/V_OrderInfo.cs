@@ -152,7 +152,7 @@ namespace AddrbasedataDAL
             DbConnection conn = DALCommon.getDbConn();
             string descStr = isDesc ? " desc" : "";
             string commandText =
-            @"select * From [V_OrderInfo] where " + where + " limit " + (pageNum * pageSize) + "," + pageSize;
+            @"select * From [V_OrderInfo] where " + where + " order by " + orderBy + descStr + " limit " + (pageNum * pageSize) + "," + pageSize;
             DataTable resultTable = DbConnCls.ExecuteQueryToDataTable(commandText, conn);
             DALCommon.ReturnDbConn(conn);
             return AddrbasedataModel.V_OrderInfo_List.LoadFormDataTable(resultTable);
