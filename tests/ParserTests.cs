@@ -101,10 +101,11 @@ namespace Tests
             Assert.Equal("99", pt.Get_ItemInfo(page, 1, 1, 1)["商品现价"]);
             Check(pt.Get_GoodInfo(page, 1, 1, 1), "女装外套", 79m, L("http://img.hznzcn.com/m1.jpg"), L("http://img.hznzcn.com/d1.jpg"),
                 L("红色"), L("L"), L("面料="), L("红色/L/79"));
-            var d = pt.Get_ItemInfo(page.Replace("presentPrice", "x"), 1, 1, 1);
+            page = page.Replace("presentPrice", "x");
+            var d = pt.Get_ItemInfo(page, 1, 1, 1);
             Assert.Equal("0", d["商品现价存在"]);
             Assert.False(d.ContainsKey("商品存在"));
-            Check(pt.Get_GoodInfo(page.Replace("presentPrice", "x"), 1, 1, 1), "女装外套", 79m, L("http://img.hznzcn.com/m1.jpg"), L("http://img.hznzcn.com/d1.jpg"),
+            Check(pt.Get_GoodInfo(page, 1, 1, 1), "女装外套", 79m, L("http://img.hznzcn.com/m1.jpg"), L("http://img.hznzcn.com/d1.jpg"),
                 L("红色"), L("L"), L("面料="), L("红色/L/79"));
         }
 
