@@ -25,6 +25,33 @@ namespace Tests
         }
 
         [Fact]
+        public void LogWritersGetPastAFileTheyCannotWrite()
+        {
+            string month = System.Configuration.ConfigurationManager.AppSettings["AppLogPath"] + DateTime.Now.Year + "_" + DateTime.Now.Month + "\\";
+            // a folder standing where a log file goes makes every write to it fail
+            string named = month + "AppLog_blocked_" + DateTime.Now.Day + ".txt", daily = month + "AppLog_" + DateTime.Now.Day + ".txt";
+            foreach (string f in new[] { named, daily })
+            {
+                if (File.Exists(f)) File.Delete(f);
+                Directory.CreateDirectory(f);
+            }
+            try
+            {
+                Assert.True(System.Threading.Tasks.Task.Run(() => AppLog.AddLog("blocked", "x")).Wait(5000));
+                AppLog.AddLog("lost");
+                System.Threading.Thread.Sleep(2500);
+            }
+            finally
+            {
+                Directory.Delete(named);
+                Directory.Delete(daily);
+            }
+            AppLog.AddLog("kept-" + Guid.Empty);
+            for (int i = 0; i < 50 && !(File.Exists(daily) && File.ReadAllText(daily).Contains("kept-")); i++) System.Threading.Thread.Sleep(100);
+            Assert.Contains("kept-", File.ReadAllText(daily));
+        }
+
+        [Fact]
         public void SelectAllBoxChecksEveryRow()
         {
             var form = new Form();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
@@ -21,7 +22,7 @@ namespace TalleRa
     /// <summary>
     /// 日志队列，后台异步执行日志写入，提高上台执行效率
     /// </summary>
-    public class LogInfo_Queue : Queue<LogInfo>
+    public class LogInfo_Queue : ConcurrentQueue<LogInfo>
     {
 
     }
@@ -82,6 +83,7 @@ namespace TalleRa
             if (IsAppLog == "yes")
             {
                 bool ErrState = false;
+                int tries = 0;
                 string fileName = System.Configuration.ConfigurationManager.AppSettings["AppLogPath"];
                 fileName = fileName.Replace("[StartupPath]", Application.StartupPath);
                 fileName = fileName + DateTime.Now.Year.ToString()+"_"+DateTime.Now.Month.ToString()+"\\";
@@ -90,6 +92,8 @@ namespace TalleRa
                     Directory.CreateDirectory(fileName);
                 }
                 fileName = fileName + "AppLog_"+fileName1+"_"+ DateTime.Now.Day.ToString() + ".txt";
+                // A file that stays locked or unwritable is given up after ten tries (about a
+                // second), so the caller is not held forever.
                 do
                 {
                     try
@@ -106,7 +110,7 @@ namespace TalleRa
                         ErrState = true;
                         Thread.Sleep(100);
                     }
-                } while (ErrState);
+                } while (ErrState && ++tries < 10);
             }
         }
         /// <summary>
@@ -149,36 +153,44 @@ namespace TalleRa
                 string m_NowFile = "";
                 StreamWriter sw = null;
                 Thread.Sleep(1000);
-                while (applogInfo_Queue.Count > 0)
+                LogInfo li;
+                try
                 {
-                    LogInfo li = applogInfo_Queue.Dequeue();
-                    m_RunPath = li.LogTime.Year.ToString() + "_" + li.LogTime.Month.ToString() + "\\";
-                    m_File = "AppLog_" + li.LogTime.Day.ToString() + ".txt";
-                    if (m_NowFile != fileName + m_RunPath + m_File)
+                    while (applogInfo_Queue.TryDequeue(out li))
                     {
-                        if (!Directory.Exists(fileName + m_RunPath))
+                        m_RunPath = li.LogTime.Year.ToString() + "_" + li.LogTime.Month.ToString() + "\\";
+                        m_File = "AppLog_" + li.LogTime.Day.ToString() + ".txt";
+                        if (m_NowFile != fileName + m_RunPath + m_File)
                         {
-                            Directory.CreateDirectory(fileName + m_RunPath);
+                            if (!Directory.Exists(fileName + m_RunPath))
+                            {
+                                Directory.CreateDirectory(fileName + m_RunPath);
+                            }
+                            if (sw != null)
+                            {
+                                sw.Flush();
+                                sw.Close();
+                                sw.Dispose();
+                            }
+                            m_NowFile = fileName + m_RunPath + m_File;
+                            sw = new StreamWriter(m_NowFile, true);
                         }
-                        if (sw != null)
-                        {
-                            sw.Flush();
-                            sw.Close();
-                            sw.Dispose();
-                        }
-                        m_NowFile = fileName + m_RunPath + m_File;
-                        sw = new StreamWriter(m_NowFile, true);
+
+                        sw.WriteLine(li.LogTime);
+                        sw.WriteLine(li.Info);
+                        sw.WriteLine();
+
                     }
-
-                    sw.WriteLine(li.LogTime);
-                    sw.WriteLine(li.Info);
-                    sw.WriteLine();
-
+                    if (sw != null)
+                    {
+                        sw.Flush();
+                        sw.Close();
+                    }
                 }
-                if (sw != null)
+                catch (Exception)
                 {
-                    sw.Flush();
-                    sw.Close();
+                    // A folder or file that can't be written now costs the entries in hand;
+                    // the thread goes on, and later entries are written on a later round.
                 }
             }
 
@@ -198,36 +210,44 @@ namespace TalleRa
                 string m_NowFile = "";
                 StreamWriter sw = null;
                 Thread.Sleep(1000);
-                while (errlogInfo_Queue.Count > 0)
+                LogInfo li;
+                try
                 {
-                    LogInfo li = errlogInfo_Queue.Dequeue();
-                    m_RunPath = li.LogTime.Year.ToString() + "_" + li.LogTime.Month.ToString() + "\\";
-                    m_File = "ErrLog_" + li.LogTime.Day.ToString() + ".txt";
-                    if (m_NowFile != fileName + m_RunPath + m_File)
+                    while (errlogInfo_Queue.TryDequeue(out li))
                     {
-                        if (!Directory.Exists(fileName + m_RunPath))
+                        m_RunPath = li.LogTime.Year.ToString() + "_" + li.LogTime.Month.ToString() + "\\";
+                        m_File = "ErrLog_" + li.LogTime.Day.ToString() + ".txt";
+                        if (m_NowFile != fileName + m_RunPath + m_File)
                         {
-                            Directory.CreateDirectory(fileName + m_RunPath);
+                            if (!Directory.Exists(fileName + m_RunPath))
+                            {
+                                Directory.CreateDirectory(fileName + m_RunPath);
+                            }
+                            if (sw != null)
+                            {
+                                sw.Flush();
+                                sw.Close();
+                                sw.Dispose();
+                            }
+                            m_NowFile = fileName + m_RunPath + m_File;
+                            sw = new StreamWriter(m_NowFile, true);
                         }
-                        if (sw != null)
-                        {
-                            sw.Flush();
-                            sw.Close();
-                            sw.Dispose();
-                        }
-                        m_NowFile = fileName + m_RunPath + m_File;
-                        sw = new StreamWriter(m_NowFile, true);
+
+                        sw.WriteLine(li.LogTime);
+                        sw.WriteLine(li.Info);
+                        sw.WriteLine();
+
                     }
-
-                    sw.WriteLine(li.LogTime);
-                    sw.WriteLine(li.Info);
-                    sw.WriteLine();
-
+                    if (sw != null)
+                    {
+                        sw.Flush();
+                        sw.Close();
+                    }
                 }
-                if (sw != null)
+                catch (Exception)
                 {
-                    sw.Flush();
-                    sw.Close();
+                    // A folder or file that can't be written now costs the entries in hand;
+                    // the thread goes on, and later entries are written on a later round.
                 }
 
             }

@@ -170,7 +170,8 @@ namespace TalleRa
                         string ColumnName = rd.GetName(s);
                         foreach (DataColumn dc in dtable.Columns)
                         {
-                            if (dc.ColumnName == ColumnName)
+                            // Earlier repeats are named "name(2)", "name(3)"..., so they count too.
+                            if (dc.ColumnName == ColumnName || dc.ColumnName.StartsWith(ColumnName + "("))
                             {
                                 ColumnsCount++;
                             }
@@ -278,7 +279,8 @@ namespace TalleRa
                         string ColumnName = rd.GetName(s);
                         foreach (DataColumn dc in dtable.Columns)
                         {
-                            if (dc.ColumnName == ColumnName)
+                            // Earlier repeats are named "name(2)", "name(3)"..., so they count too.
+                            if (dc.ColumnName == ColumnName || dc.ColumnName.StartsWith(ColumnName + "("))
                             {
                                 ColumnsCount++;
                             }
