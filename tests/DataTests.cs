@@ -39,6 +39,9 @@ namespace Tests
         public void InsertSqlTextRuns()
         {
             var now = new DateTime(2026, 11, 3, 8, 30, 15);
+            // a culture that writes dates day first and decimals with a comma
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             var conn = DAL.DALCommon.getDbConn();
             var sqls = new[] {
                 DAL.Provinces.GetInsert_ProvincesSQL(new M.Provinces { ProvinceName = "p", ProvinceCode = "sql0", Creatime = now }),
@@ -46,7 +49,9 @@ namespace Tests
                 DAL.Districts.GetInsert_DistrictsSQL(new M.Districts { CityId = 9, CityCode = "9", DistrictName = "d", DistrictCode = "sql2", Creatime = now }),
                 DAL.Streets.GetInsert_StreetsSQL(new M.Streets { DistrictId = 9, DistrictCode = "9", StreetName = "s", StreetCode = "sql3", Creatime = now }),
                 DAL.GoodsInfo.GetInsert_GoodsInfoSQL(new M.GoodsInfo { GoodId = 900, GoodNo = "n", Title = "t", Price = 1.5m, PublishState = 0, URL = "u" }),
+                DAL.Provinces.GetInsert_ProvincesSQL(new M.Provinces { ProvinceName = "p", ProvinceCode = "sql4" }),
             };
+            System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             bool ok = TalleRa.DbConnCls.ExecuteTrans(sqls, conn);
             DAL.DALCommon.ReturnDbConn(conn);
             Assert.True(ok, TalleRa.DbConnCls.LastSqlErrInfo);
@@ -55,6 +60,7 @@ namespace Tests
             Assert.Equal(now, DAL.Districts.Select_Districts("DistrictCode='sql2'").Single().Creatime);
             Assert.Equal(now, DAL.Streets.Select_Streets("StreetCode='sql3'").Single().Creatime);
             Assert.Equal(1.5m, DAL.GoodsInfo.Select_GoodsInfo("GoodId=900").Single().Price);
+            Assert.Null(DAL.Provinces.Select_Provinces("ProvinceCode='sql4'").Single().Creatime);
         }
 
         [Fact]
@@ -142,6 +148,30 @@ namespace Tests
             list.Save();
             Assert.Equal(1, M.Citys_List.Load().Single().CityId);
             Assert.Null(M.Citys_List.LoadFromXml("not xml"));
+
+            // a list the serializer can't write (a name cut through an emoji) leaves the saved file as it was
+            string cut = "宁波\U0001F600".Substring(0, 3);
+            var bad = new M.Citys_List { new M.Citys { CityId = 2, CityName = cut } };
+            Assert.ThrowsAny<InvalidOperationException>(() => bad.Save());
+            Assert.Equal(1, M.Citys_List.Load().Single().CityId);
+            new M.Provinces_List { new M.Provinces { ProvinceId = 1, ProvinceName = "浙江" } }.Save();
+            Assert.ThrowsAny<InvalidOperationException>(() => new M.Provinces_List { new M.Provinces { ProvinceId = 2, ProvinceName = cut } }.Save());
+            Assert.Equal("浙江", M.Provinces_List.Load().Single().ProvinceName);
+        }
+
+        [Fact]
+        public void RepeatedColumnNamesAreNumbered()
+        {
+            var conn = DAL.DALCommon.getDbConn();
+            string sql = "select 1 as id, 2 as id, 3 as id";
+            var paged = TalleRa.DbConnCls.ExecuteQueryToDataTable(sql, conn, 0, 10);
+            var withParams = TalleRa.DbConnCls.ExecuteQueryToDataTable(sql, conn, new TalleRa.DBParams(), 0, 10);
+            DAL.DALCommon.ReturnDbConn(conn);
+            foreach (var dt in new[] { paged, withParams })
+            {
+                Assert.Equal(new[] { "id", "id(2)", "id(3)" }, dt.Columns.Cast<System.Data.DataColumn>().Select(c => c.ColumnName));
+                Assert.Equal(new object[] { 1L, 2L, 3L }, dt.Rows[0].ItemArray);
+            }
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using AddrbasedataModel;
 using AddrbasedataDAL;
@@ -7,7 +8,7 @@ namespace AddrbasedataBLL
     public class Citys:AddrbasedataDAL.Citys
     {
         private static bool IsRun = false;
-        private static Queue<AddrbasedataModel.Citys> Insert_Queue = new Queue<AddrbasedataModel.Citys>();
+        private static ConcurrentQueue<AddrbasedataModel.Citys> Insert_Queue = new ConcurrentQueue<AddrbasedataModel.Citys>();
         public static void StartUp()
         {
             IsRun = true;
@@ -30,9 +31,9 @@ namespace AddrbasedataBLL
             while (IsRun)
             {
                 System.Threading.Thread.Sleep(1000);
-                while (Insert_Queue.Count > 0)
+                AddrbasedataModel.Citys item;
+                while (Insert_Queue.TryDequeue(out item))
                 {
-                    AddrbasedataModel.Citys item = Insert_Queue.Dequeue();
                     AddrbasedataDAL.Citys.Insert_Citys(item);
                     System.Threading.Thread.Sleep(50);
                 }

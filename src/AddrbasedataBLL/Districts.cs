@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using AddrbasedataModel;
 using AddrbasedataDAL;
@@ -7,7 +8,7 @@ namespace AddrbasedataBLL
     public class Districts:AddrbasedataDAL.Districts
     {
         private static bool IsRun = false;
-        private static Queue<AddrbasedataModel.Districts> Insert_Queue = new Queue<AddrbasedataModel.Districts>();
+        private static ConcurrentQueue<AddrbasedataModel.Districts> Insert_Queue = new ConcurrentQueue<AddrbasedataModel.Districts>();
         public static void StartUp()
         {
             IsRun = true;
@@ -30,9 +31,9 @@ namespace AddrbasedataBLL
             while (IsRun)
             {
                 System.Threading.Thread.Sleep(1000);
-                while (Insert_Queue.Count > 0)
+                AddrbasedataModel.Districts item;
+                while (Insert_Queue.TryDequeue(out item))
                 {
-                    AddrbasedataModel.Districts item = Insert_Queue.Dequeue();
                     AddrbasedataDAL.Districts.Insert_Districts(item);
                     System.Threading.Thread.Sleep(50);
                 }

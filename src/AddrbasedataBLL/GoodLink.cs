@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using AddrbasedataModel;
 using AddrbasedataDAL;
@@ -7,7 +8,7 @@ namespace AddrbasedataBLL
     public class GoodLink:AddrbasedataDAL.GoodLink
     {
         private static bool IsRun = false;
-        private static Queue<AddrbasedataModel.GoodLink> Insert_Queue = new Queue<AddrbasedataModel.GoodLink>();
+        private static ConcurrentQueue<AddrbasedataModel.GoodLink> Insert_Queue = new ConcurrentQueue<AddrbasedataModel.GoodLink>();
         public static void StartUp()
         {
             IsRun = true;
@@ -30,9 +31,9 @@ namespace AddrbasedataBLL
             while (IsRun)
             {
                 System.Threading.Thread.Sleep(1000);
-                while (Insert_Queue.Count > 0)
+                AddrbasedataModel.GoodLink item;
+                while (Insert_Queue.TryDequeue(out item))
                 {
-                    AddrbasedataModel.GoodLink item = Insert_Queue.Dequeue();
                     AddrbasedataDAL.GoodLink.Insert_GoodLink(item);
                     System.Threading.Thread.Sleep(50);
                 }

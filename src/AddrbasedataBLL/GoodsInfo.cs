@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using AddrbasedataModel;
 using AddrbasedataDAL;
@@ -7,7 +8,7 @@ namespace AddrbasedataBLL
     public class GoodsInfo:AddrbasedataDAL.GoodsInfo
     {
         private static bool IsRun = false;
-        private static Queue<AddrbasedataModel.GoodsInfo> Insert_Queue = new Queue<AddrbasedataModel.GoodsInfo>();
+        private static ConcurrentQueue<AddrbasedataModel.GoodsInfo> Insert_Queue = new ConcurrentQueue<AddrbasedataModel.GoodsInfo>();
         public static void StartUp()
         {
             IsRun = true;
@@ -30,9 +31,9 @@ namespace AddrbasedataBLL
             while (IsRun)
             {
                 System.Threading.Thread.Sleep(1000);
-                while (Insert_Queue.Count > 0)
+                AddrbasedataModel.GoodsInfo item;
+                while (Insert_Queue.TryDequeue(out item))
                 {
-                    AddrbasedataModel.GoodsInfo item = Insert_Queue.Dequeue();
                     AddrbasedataDAL.GoodsInfo.Insert_GoodsInfo(item);
                     System.Threading.Thread.Sleep(50);
                 }

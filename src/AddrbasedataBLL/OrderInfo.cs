@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using AddrbasedataModel;
 using AddrbasedataDAL;
@@ -7,7 +8,7 @@ namespace AddrbasedataBLL
     public class OrderInfo:AddrbasedataDAL.OrderInfo
     {
         private static bool IsRun = false;
-        private static Queue<AddrbasedataModel.OrderInfo> Insert_Queue = new Queue<AddrbasedataModel.OrderInfo>();
+        private static ConcurrentQueue<AddrbasedataModel.OrderInfo> Insert_Queue = new ConcurrentQueue<AddrbasedataModel.OrderInfo>();
         public static void StartUp()
         {
             IsRun = true;
@@ -30,9 +31,9 @@ namespace AddrbasedataBLL
             while (IsRun)
             {
                 System.Threading.Thread.Sleep(1000);
-                while (Insert_Queue.Count > 0)
+                AddrbasedataModel.OrderInfo item;
+                while (Insert_Queue.TryDequeue(out item))
                 {
-                    AddrbasedataModel.OrderInfo item = Insert_Queue.Dequeue();
                     AddrbasedataDAL.OrderInfo.Insert_OrderInfo(item);
                     System.Threading.Thread.Sleep(50);
                 }

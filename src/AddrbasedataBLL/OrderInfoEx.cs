@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using AddrbasedataModel;
 using AddrbasedataDAL;
@@ -7,7 +8,7 @@ namespace AddrbasedataBLL
     public class OrderInfoEx:AddrbasedataDAL.OrderInfoEx
     {
         private static bool IsRun = false;
-        private static Queue<AddrbasedataModel.OrderInfoEx> Insert_Queue = new Queue<AddrbasedataModel.OrderInfoEx>();
+        private static ConcurrentQueue<AddrbasedataModel.OrderInfoEx> Insert_Queue = new ConcurrentQueue<AddrbasedataModel.OrderInfoEx>();
         public static void StartUp()
         {
             IsRun = true;
@@ -30,9 +31,9 @@ namespace AddrbasedataBLL
             while (IsRun)
             {
                 System.Threading.Thread.Sleep(1000);
-                while (Insert_Queue.Count > 0)
+                AddrbasedataModel.OrderInfoEx item;
+                while (Insert_Queue.TryDequeue(out item))
                 {
-                    AddrbasedataModel.OrderInfoEx item = Insert_Queue.Dequeue();
                     AddrbasedataDAL.OrderInfoEx.Insert_OrderInfoEx(item);
                     System.Threading.Thread.Sleep(50);
                 }

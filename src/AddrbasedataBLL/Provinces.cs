@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using AddrbasedataModel;
 using AddrbasedataDAL;
@@ -7,7 +8,7 @@ namespace AddrbasedataBLL
     public class Provinces:AddrbasedataDAL.Provinces
     {
         private static bool IsRun = false;
-        private static Queue<AddrbasedataModel.Provinces> Insert_Queue = new Queue<AddrbasedataModel.Provinces>();
+        private static ConcurrentQueue<AddrbasedataModel.Provinces> Insert_Queue = new ConcurrentQueue<AddrbasedataModel.Provinces>();
         public static void StartUp()
         {
             IsRun = true;
@@ -30,9 +31,9 @@ namespace AddrbasedataBLL
             while (IsRun)
             {
                 System.Threading.Thread.Sleep(1000);
-                while (Insert_Queue.Count > 0)
+                AddrbasedataModel.Provinces item;
+                while (Insert_Queue.TryDequeue(out item))
                 {
-                    AddrbasedataModel.Provinces item = Insert_Queue.Dequeue();
                     AddrbasedataDAL.Provinces.Insert_Provinces(item);
                     System.Threading.Thread.Sleep(50);
                 }

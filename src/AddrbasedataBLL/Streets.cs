@@ -1,4 +1,5 @@
 using AddrbasedataModel;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 
 namespace AddrbasedataBLL
@@ -10,7 +11,7 @@ namespace AddrbasedataBLL
     public class Streets : AddrbasedataDAL.Streets
     {
         private static bool IsRun = false;
-        private static Queue<AddrbasedataModel.Streets> Insert_Queue = new Queue< AddrbasedataModel.Streets>();
+        private static ConcurrentQueue<AddrbasedataModel.Streets> Insert_Queue = new ConcurrentQueue<AddrbasedataModel.Streets>();
         /// <summary>
         /// Each call starts another worker thread, so calling it twice runs two loops draining the
         /// same queue.
@@ -36,9 +37,10 @@ namespace AddrbasedataBLL
             while (IsRun)
             {
                 System.Threading.Thread.Sleep(1000);
-                while (Insert_Queue.Count > 0)
+                AddrbasedataModel.Streets item;
+                while (Insert_Queue.TryDequeue(out item))
                 {
-                    Insert_Streets(Insert_Queue.Dequeue());
+                    Insert_Streets(item);
                     System.Threading.Thread.Sleep(50);
                 }
             }

@@ -373,7 +373,7 @@ namespace AddrbasedataDAL
             sb.AppendFormat("'{0}',", EscapeSql(item.ProvinceCode));
             sb.AppendFormat("'{0}',", EscapeSql(item.CityName));
             sb.AppendFormat("'{0}',", EscapeSql(item.CityCode));
-            sb.AppendFormat("'{0}'", item.Creatime.Value);
+            sb.Append(DALCommon.SqlDate(item.Creatime));
             insertSql = insertSql + sb.ToString() + ")";
             return insertSql;
         }

@@ -93,20 +93,17 @@ namespace AddrbasedataDAL
                 Conn = null;
                 return;
             }
-            if (DBConnQueue.Count < ConnPoolingSize)
+            lock (DBConnQueue)
             {
-                lock (DBConnQueue)
+                if (DBConnQueue.Count < ConnPoolingSize)
                 {
                     DBConnQueue.Enqueue(Conn);
+                    return;
                 }
-                return;
             }
-            else
+            lock (DBConnList)
             {
-                lock (DBConnList)
-                {
-                    DBConnList.Remove(Conn);
-                }
+                DBConnList.Remove(Conn);
             }
 
             if (Conn.State == ConnectionState.Open)
@@ -126,18 +123,18 @@ namespace AddrbasedataDAL
         {
             int len = 0;
             int count = UpperLimit < ConnPoolingSize ? UpperLimit : ConnPoolingSize;
-            while(DBConnQueue.Count<count)
+            lock (DBConnQueue)
             {
-                DbConnection TConn = TalleRa.DbConnCls.OpenConnect(ConnName);
-                lock (DBConnQueue)
+                while (DBConnQueue.Count < count)
                 {
+                    DbConnection TConn = TalleRa.DbConnCls.OpenConnect(ConnName);
                     DBConnQueue.Enqueue(TConn);
+                    lock (DBConnList)
+                    {
+                        DBConnList.Add(TConn);
+                    }
+                    len++;
                 }
-                lock (DBConnList)
-                {
-                    DBConnList.Add(TConn);
-                }
-                len++;
             }
             return len;
         }
@@ -164,6 +161,14 @@ namespace AddrbasedataDAL
             {
                 return DBConnQueue.Count;
             }
+        }
+
+        /// <summary>
+        /// 拼接SQL时的日期写法：空值为null，否则为与区域设置无关的'yyyy-MM-dd HH:mm:ss'
+        /// </summary>
+        public static string SqlDate(DateTime? value)
+        {
+            return value == null ? "null" : string.Format(System.Globalization.CultureInfo.InvariantCulture, "'{0:yyyy-MM-dd HH:mm:ss}'", value);
         }
 
         /// <summary>

@@ -367,7 +367,7 @@ namespace AddrbasedataDAL
             s1.AppendFormat("'{0}',", (item.CityCode ?? "").Replace("'", "''"));
             s1.AppendFormat("'{0}',", (item.DistrictName ?? "").Replace("'", "''"));
             s1.AppendFormat("'{0}',", (item.DistrictCode ?? "").Replace("'", "''"));
-            s1.AppendFormat("'{0}'", item.Creatime.Value);
+            s1.Append(DALCommon.SqlDate(item.Creatime));
 
             sql += s1.ToString() + ")";
             return sql;

@@ -292,7 +292,7 @@ namespace AddrbasedataDAL
 			sb.AppendFormat("'{0}',", EscapeSql(item.Title));
 			sb.AppendFormat("'{0}',", EscapeSql(item.Category));
 			sb.AppendFormat("'{0}',", EscapeSql(item.Desc));
-			sb.AppendFormat("{0},", item.Price.Value);
+			sb.AppendFormat(System.Globalization.CultureInfo.InvariantCulture, "{0},", item.Price.Value);
 			sb.AppendFormat("'{0}',", EscapeSql(item.MainImages));
 			sb.AppendFormat("'{0}',", EscapeSql(item.DetailsImages));
 			sb.AppendFormat("'{0}',", EscapeSql(item.VideoPath));

@@ -229,7 +229,7 @@ namespace AddrbasedataDAL
             string sql = "INSERT INTO [Provinces]([ProvinceName],[ProvinceCode],[Creatime]) values (";
             sb.AppendFormat("'{0}',", (item.ProvinceName ?? "").Replace("'", "''"));
             sb.AppendFormat("'{0}',", (item.ProvinceCode ?? "").Replace("'", "''"));
-            sb.AppendFormat("'{0}'", item.Creatime.Value);
+            sb.Append(DALCommon.SqlDate(item.Creatime));
             sql += sb.ToString() + ")";
             return sql;
         }

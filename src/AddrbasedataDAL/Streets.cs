@@ -265,7 +265,7 @@ namespace AddrbasedataDAL
 
             db_paramValues.AppendFormat("'{0}',", EscapeSql(item.StreetCode));
 
-            db_paramValues.AppendFormat("'{0}'", item.Creatime.Value);
+            db_paramValues.Append(DALCommon.SqlDate(item.Creatime));
 
             commandText += db_paramValues.ToString() + ")";
             return commandText;

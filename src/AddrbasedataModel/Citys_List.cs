@@ -64,6 +64,7 @@ namespace AddrbasedataModel
 			catch (InvalidOperationException ex) 
 			{ 
 				TalleRa.AppLog.AddErrLog(ex.Message + Environment.NewLine + ex.StackTrace);
+				throw;
 			} 
 			
 		    // Rewinds the stream. Without this, ReadToEnd starts at the end and returns an empty

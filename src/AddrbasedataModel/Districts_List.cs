@@ -60,6 +60,7 @@ namespace AddrbasedataModel
 			catch (InvalidOperationException ex) 
 			{ 
 				TalleRa.AppLog.AddErrLog(ex.Message + Environment.NewLine + ex.StackTrace);
+				throw;
 			} 
 			
 		    ms.Position = 0; 
@@ -163,8 +164,8 @@ namespace AddrbasedataModel
                 File.SetAttributes(filePath, FileAttributes.Normal);
             }
 
-            // If serialization fails, ToXmlString logs the error and returns whatever reached the
-            // stream, and that text is written. The Hidden attribute set afterwards replaces all
+            // If serialization fails, ToXmlString logs and throws before anything is written, so
+            // the earlier file stays whole. The Hidden attribute set afterwards replaces all
             // other attributes, including read-only.
             File.WriteAllText(filePath, ToXmlString(), Encoding.UTF8);
 

@@ -57,8 +57,7 @@ namespace AddrbasedataModel
 
         /// <summary>
         /// Returns the list as XML text. If Serialize throws InvalidOperationException, the error
-        /// is logged and whatever was already written to the stream is returned, which may be empty
-        /// or partial.
+        /// is logged and passed on, so no partial text is returned.
         /// </summary>
         public String ToXmlString()
         {
@@ -71,6 +70,7 @@ namespace AddrbasedataModel
             catch (InvalidOperationException ex)
             {
                 AppLog.AddErrLog(ex.Message + Environment.NewLine + ex.StackTrace);
+                throw;
             }
             // The stream sits at its end after writing, so it is rewound before reading; without
             // this, ReadToEnd returns an empty string.
@@ -178,12 +178,9 @@ namespace AddrbasedataModel
                 File.SetAttributes(fileName, FileAttributes.Normal);
 
             }
-            FileStream fs = new FileStream(fileName, FileMode.Create);
-            XmlSerializer xs = new XmlSerializer(typeof(OrderInfoEx_List));
-            xs.Serialize(fs, this);
-            fs.Close();
-            // The file is hidden again only after the stream is closed. If serializing throws
-            // first, the file stays visible and may be truncated.
+            File.WriteAllText(fileName, ToXmlString(), Encoding.UTF8);
+            // The file is written only after the list has serialized, so a failure leaves the
+            // earlier file whole (though visible). It is hidden again after the write.
             File.SetAttributes(fileName, FileAttributes.Hidden);
         }
 
@@ -208,11 +205,13 @@ namespace AddrbasedataModel
                 {
                     if (File.Exists(fileName))
                     {
-                        FileStream fs = new FileStream(fileName, FileMode.Open);
-                        XmlSerializer xs = new XmlSerializer(typeof(OrderInfoEx_List));
-                        OrderInfoEx_List mlst = (OrderInfoEx_List)xs.Deserialize(fs);
-                        fs.Close();
-                        return mlst;
+                        using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                        {
+                            XmlSerializer xs = new XmlSerializer(typeof(OrderInfoEx_List));
+                            OrderInfoEx_List mlst = (OrderInfoEx_List)xs.Deserialize(fs);
+                            fs.Close();
+                            return mlst;
+                        }
                     }
                 }
             }
@@ -276,7 +275,7 @@ namespace AddrbasedataModel
         }
 
         /// <summary>
-        /// Serialize errors are logged, not thrown, and the text written so far is returned.
+        /// Serialize errors are logged and thrown on.
         /// </summary>
         public String ToXmlString()
         {
@@ -289,6 +288,7 @@ namespace AddrbasedataModel
             catch (InvalidOperationException ex)
             {
                 AppLog.AddErrLog(ex.Message + Environment.NewLine + ex.StackTrace);
+                throw;
             }
             // The stream is rewound to the start, or the reader would return nothing.
             memStream.Position = 0;
@@ -445,11 +445,8 @@ namespace AddrbasedataModel
                 File.SetAttributes(fileName, FileAttributes.Normal);
 
             }
-            FileStream fs = new FileStream(fileName, FileMode.Create);
-            XmlSerializer xs = new XmlSerializer(typeof(OrderInfo_List));
-            xs.Serialize(fs, this);
-            fs.Close();
-            // The file is re-hidden after closing, so it is hidden only when the write completed.
+            File.WriteAllText(fileName, ToXmlString(), Encoding.UTF8);
+            // The file is re-hidden only when the write completed.
             File.SetAttributes(fileName, FileAttributes.Hidden);
         }
 
@@ -471,11 +468,13 @@ namespace AddrbasedataModel
                 {
                     if (File.Exists(fileName))
                     {
-                        FileStream fs = new FileStream(fileName, FileMode.Open);
-                        XmlSerializer xs = new XmlSerializer(typeof(OrderInfo_List));
-                        OrderInfo_List mlst = (OrderInfo_List)xs.Deserialize(fs);
-                        fs.Close();
-                        return mlst;
+                        using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                        {
+                            XmlSerializer xs = new XmlSerializer(typeof(OrderInfo_List));
+                            OrderInfo_List mlst = (OrderInfo_List)xs.Deserialize(fs);
+                            fs.Close();
+                            return mlst;
+                        }
                     }
                 }
             }
@@ -536,7 +535,7 @@ namespace AddrbasedataModel
         }
 
         /// <summary>
-        /// Errors are logged, and the text written so far is returned.
+        /// Errors are logged and thrown on.
         /// </summary>
         public String ToXmlString()
         {
@@ -549,6 +548,7 @@ namespace AddrbasedataModel
             catch (InvalidOperationException ex)
             {
                 AppLog.AddErrLog(ex.Message + Environment.NewLine + ex.StackTrace);
+                throw;
             }
             // The stream is rewound before reading, or the result would be empty.
             memStream.Position = 0;
@@ -643,10 +643,7 @@ namespace AddrbasedataModel
                 File.SetAttributes(fileName, FileAttributes.Normal);
 
             }
-            FileStream fs = new FileStream(fileName, FileMode.Create);
-            XmlSerializer xs = new XmlSerializer(typeof(Provinces_List));
-            xs.Serialize(fs, this);
-            fs.Close();
+            File.WriteAllText(fileName, ToXmlString(), Encoding.UTF8);
             // The file is re-hidden after a completed write.
             File.SetAttributes(fileName, FileAttributes.Hidden);
         }
@@ -669,11 +666,13 @@ namespace AddrbasedataModel
                 {
                     if (File.Exists(fileName))
                     {
-                        FileStream fs = new FileStream(fileName, FileMode.Open);
-                        XmlSerializer xs = new XmlSerializer(typeof(Provinces_List));
-                        Provinces_List mlst = (Provinces_List)xs.Deserialize(fs);
-                        fs.Close();
-                        return mlst;
+                        using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                        {
+                            XmlSerializer xs = new XmlSerializer(typeof(Provinces_List));
+                            Provinces_List mlst = (Provinces_List)xs.Deserialize(fs);
+                            fs.Close();
+                            return mlst;
+                        }
                     }
                 }
             }
@@ -735,7 +734,7 @@ namespace AddrbasedataModel
         }
 
         /// <summary>
-        /// Errors are logged, and the text written so far is returned.
+        /// Errors are logged and thrown on.
         /// </summary>
         public String ToXmlString()
         {
@@ -748,6 +747,7 @@ namespace AddrbasedataModel
             catch (InvalidOperationException ex)
             {
                 AppLog.AddErrLog(ex.Message + Environment.NewLine + ex.StackTrace);
+                throw;
             }
             // The stream is rewound before reading, or the result would be empty.
             memStream.Position = 0;
@@ -847,10 +847,7 @@ namespace AddrbasedataModel
                 File.SetAttributes(fileName, FileAttributes.Normal);
 
             }
-            FileStream fs = new FileStream(fileName, FileMode.Create);
-            XmlSerializer xs = new XmlSerializer(typeof(Streets_List));
-            xs.Serialize(fs, this);
-            fs.Close();
+            File.WriteAllText(fileName, ToXmlString(), Encoding.UTF8);
             // The file is re-hidden after a completed write.
             File.SetAttributes(fileName, FileAttributes.Hidden);
         }
@@ -873,11 +870,13 @@ namespace AddrbasedataModel
                 {
                     if (File.Exists(fileName))
                     {
-                        FileStream fs = new FileStream(fileName, FileMode.Open);
-                        XmlSerializer xs = new XmlSerializer(typeof(Streets_List));
-                        Streets_List mlst = (Streets_List)xs.Deserialize(fs);
-                        fs.Close();
-                        return mlst;
+                        using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                        {
+                            XmlSerializer xs = new XmlSerializer(typeof(Streets_List));
+                            Streets_List mlst = (Streets_List)xs.Deserialize(fs);
+                            fs.Close();
+                            return mlst;
+                        }
                     }
                 }
             }
@@ -939,7 +938,7 @@ namespace AddrbasedataModel
         }
 
         /// <summary>
-        /// Errors are logged, and the text written so far is returned.
+        /// Errors are logged and thrown on.
         /// </summary>
         public String ToXmlString()
         {
@@ -952,6 +951,7 @@ namespace AddrbasedataModel
             catch (InvalidOperationException ex)
             {
                 AppLog.AddErrLog(ex.Message + Environment.NewLine + ex.StackTrace);
+                throw;
             }
             // The stream is rewound before reading, or the result would be empty.
             memStream.Position = 0;
@@ -1127,10 +1127,7 @@ namespace AddrbasedataModel
                 File.SetAttributes(fileName, FileAttributes.Normal);
 
             }
-            FileStream fs = new FileStream(fileName, FileMode.Create);
-            XmlSerializer xs = new XmlSerializer(typeof(V_OrderInfo_List));
-            xs.Serialize(fs, this);
-            fs.Close();
+            File.WriteAllText(fileName, ToXmlString(), Encoding.UTF8);
             // The file is re-hidden after a completed write.
             File.SetAttributes(fileName, FileAttributes.Hidden);
         }
@@ -1153,11 +1150,13 @@ namespace AddrbasedataModel
                 {
                     if (File.Exists(fileName))
                     {
-                        FileStream fs = new FileStream(fileName, FileMode.Open);
-                        XmlSerializer xs = new XmlSerializer(typeof(V_OrderInfo_List));
-                        V_OrderInfo_List mlst = (V_OrderInfo_List)xs.Deserialize(fs);
-                        fs.Close();
-                        return mlst;
+                        using (FileStream fs = new FileStream(fileName, FileMode.Open))
+                        {
+                            XmlSerializer xs = new XmlSerializer(typeof(V_OrderInfo_List));
+                            V_OrderInfo_List mlst = (V_OrderInfo_List)xs.Deserialize(fs);
+                            fs.Close();
+                            return mlst;
+                        }
                     }
                 }
             }

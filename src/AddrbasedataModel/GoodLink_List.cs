@@ -60,6 +60,7 @@ namespace AddrbasedataModel
 			catch (InvalidOperationException ex) 
 			{ 
 				TalleRa.AppLog.AddErrLog(ex.Message + Environment.NewLine + ex.StackTrace);
+				throw;
 			} 
 			
 		    // Rewinding is required before reading. Otherwise the reader starts at the end of the

@@ -61,6 +61,7 @@ namespace AddrbasedataModel
 			catch (InvalidOperationException ex) 
 			{ 
 				TalleRa.AppLog.AddErrLog(ex.Message + Environment.NewLine + ex.StackTrace);
+				throw;
 			} 
 			
 		    ms.Position = 0; 
