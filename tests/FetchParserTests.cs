@@ -42,6 +42,10 @@ colorSize: [{""skuId"":101,""颜色"":""白"",""尺码"":""M""},{""skuId"":102,"
                     L("白", "蓝"), L("M", "L"), L("面料=棉"), L("白/M/99.00", "蓝/L/99.00"), "颜色", "尺码");
                 FillSkuRows(d["SKU"], "无", "无");
                 Assert.Null(pt.Get_GoodInfo("x已下架", 1, 1, 1));
+                // a value holding a comma, and a parameter without a value
+                g = pt.Get_GoodInfo(JdPage.Replace(@"""颜色"":""白""", @"""颜色"":""白,灰""").Replace("面料：棉</li>", "面料：棉</li><li>无值</li>"), 1, 1, 1);
+                Assert.Equal(L("白,灰", "蓝"), g.Specification["颜色"].Keys);
+                Assert.Equal(L("面料=棉", "无值="), g.PropertyDic.Select(kv => kv.Key + "=" + kv.Value));
             }
         }
 
@@ -72,6 +76,10 @@ colorSize: [{""skuId"":101,""颜色"":""白"",""尺码"":""M""},{""skuId"":102,"
                 Assert.Equal(50, g.SkuMap["1"].Stock);
                 Assert.Equal("S", g.SkuMap["2"].Specification["尺码"]);
                 FillSkuRows(d["SKU"], "无", "无");
+                // a colour-only SKU key without a price: empty size, stock 0, then the offer id
+                d = pt.Get_ItemInfo(page.Replace(@"""红色\u0026gt;S"":{""skuId"":""1"",""price"":""12.50"",""canBookCount"":""50""}", @"""红色"":{""skuId"":""1"",""canBookCount"":""50""}"), 1, 1, 1);
+                var row = FillSkuRows(d["SKU"], "无", "无").Rows[0];
+                Assert.Equal(L("红色", "", "11.00", "", "0", "555"), row.Cells.Cast<DataGridViewCell>().Skip(1).Select(c => (string)c.Value));
             }
         }
 
@@ -116,6 +124,10 @@ colorSize: [{""skuId"":101,""颜色"":""白"",""尺码"":""M""},{""skuId"":102,"
                 // without a category id the main images are still read
                 Assert.Equal("http://img.alicdn.com/t1.jpg", pt.Get_ItemInfo(TmallPage.Replace("categoryId=", "x="), 1, 1, 1)["商品主图"]);
                 FillSkuRows(d["SKU"], "无", "无");
+                // sizes as the only sale list, and an attribute without ":"
+                g = pt.Get_GoodInfo(TmallPage.Replace(TmallPage.Split('\n')[3], "").Replace("棉</li>", "棉</li><li>产地：中国</li>"), 1, 1, 1);
+                Assert.Equal(L("M", "L"), g.SkuMap.Values.Select(k => k.Specification["尺码"]));
+                Assert.Equal(L("面料=棉", "产地：中国="), g.PropertyDic.Select(kv => kv.Key + "=" + kv.Value));
             }
         }
 
@@ -179,6 +191,9 @@ skus"":[{""x"":0,""img"":""http://s.mogucdn.com/c1.jpg"",""size"":""M"",""price"
                 Assert.Equal("http://image.suning.cn/c_800x800.jpg", g.SkuMap.Values.Single().SkuImagePath);
                 Assert.Equal("http://pas.suning.com/nspcsale_2_000123_000123_0070_30_022_0220101_G1_1000289_9281_12250_X___R1_0.5_1_.html?callback=pcData", proxy.Requests.Single().Url);
             }
+            // a price reply without a promotion price reports the price missing
+            using (new FakeProxy().On("http://pas.suning.com/", @"pcData({""refPrice"":""100.00""})"))
+                Assert.Equal("0", PTCommonTools.getPT("suning").Get_ItemInfo(page, 1, 1, 1)["商品价格存在"]);
         }
 
         public const string TaobaoPage = @"<div><a>查看宝贝标题</a><h3 class=""tb-main-title"" data-title=""淘宝连衣裙"">淘宝连衣裙</h3></div>
@@ -214,6 +229,9 @@ skus"":[{""x"":0,""img"":""http://s.mogucdn.com/c1.jpg"",""size"":""M"",""price"
                 Assert.Equal(L("红色/M/99.00/5", "红色/L/130.00/7"), g.SkuMap.Values.Select(k => k.Specification["颜色分类"] + "/" + k.Specification["尺码"] + "/" + k.Price + "/" + k.Stock));
                 Assert.Equal(130.00m, g.Price);
                 FillSkuRows(d["商品SKU图构造"], "无", "无");
+                g = pt.Get_GoodInfo(TaobaoPage.Replace(TaobaoPage.Split('\n')[2], "").Replace("棉</li>", "棉</li><li>产地：中国</li>"), 1, 1, 1);
+                Assert.Equal(L("M", "L"), g.SkuMap.Values.Select(k => k.Specification["尺码"]));
+                Assert.Equal(L("面料=棉", "产地：中国="), g.PropertyDic.Select(kv => kv.Key + "=" + kv.Value));
             }
         }
 
@@ -242,6 +260,8 @@ skus"":[{""x"":0,""img"":""http://s.mogucdn.com/c1.jpg"",""size"":""M"",""price"
                 Assert.Equal("http://www.k3.cn/p/1.html", tools.Get_ItemInfo("http://www.k3.cn/p/1.html", 0, 0, 0, 0)["商品网址"]);
 
                 Assert.Null(tools.Get_GoodInfo("http://www.example.com/1.html", 0, 0, 0, 0));
+                // a failed request gives an empty page, not the error text
+                Assert.Equal("", new BaseToolsCls().OpenUrl("http://www.k3.cn/p/missing.html", "get", ""));
                 Assert.Throws<Exception>(() => tools.Get_ItemInfo("http://www.example.com/1.html", 0, 0, 0, 0));
             }
         }
@@ -265,11 +285,12 @@ skus"":[{""x"":0,""img"":""http://s.mogucdn.com/c1.jpg"",""size"":""M"",""price"
         }
 
         /// <summary>FillSKUData shows every SKU row of a parser's SKU string, with its picture column.</summary>
-        static void FillSkuRows(string sku, params string[] pictures)
+        static DataGridView FillSkuRows(string sku, params string[] pictures)
         {
             var dgv = new DataGridView();
             Assert.True(new PTCommonTools().FillSKUData(dgv, sku));
             Assert.Equal(pictures, dgv.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[0].Value));
+            return dgv;
         }
     }
 }

@@ -107,6 +107,10 @@ namespace Tests
             Assert.False(d.ContainsKey("商品存在"));
             Check(pt.Get_GoodInfo(page, 1, 1, 1), "女装外套", 79m, L("http://img.hznzcn.com/m1.jpg"), L("http://img.hznzcn.com/d1.jpg"),
                 L("红色"), L("L"), L("面料="), L("红色/L/79"));
+            // a one-size good without colour or size selectors
+            page = page.Replace(@"<div><b>选择颜色</b><a text=""红色""></a><b>选择尺码</b><a text=""L""></a><b>购买数量</b></div>", "");
+            Check(pt.Get_GoodInfo(page, 1, 1, 1), "女装外套", 79m, L("http://img.hznzcn.com/m1.jpg"), L("http://img.hznzcn.com/d1.jpg"),
+                L(), L(), L("面料="), L());
         }
 
         [Fact]
@@ -120,6 +124,8 @@ namespace Tests
 <ul id=""attributes""><li class='x'>鞋面材质: 牛皮</li></ul>";
             Check(PTCommonTools.getPT("sooxie").Get_GoodInfo(page, 1, 1, 1), "凉鞋", 66m, L("http://img.sooxie.com/m1.jpg"), L("http://img.sooxie.com/d1.jpg"),
                 L("米色"), L("38"), L("鞋面材质="), L("米色/38/66"));
+            // a title without 货号 and none of the lists: the good has just its title
+            Check(PTCommonTools.getPT("sooxie").Get_GoodInfo("<title>凉鞋</title>", 1, 1, 1), "凉鞋", 0m, L(), L(), L(), L(), L(), L());
         }
 
         [Fact]
@@ -141,6 +147,7 @@ namespace Tests
             Assert.Equal("白色", d["商品颜色"]);
             Assert.Equal(2, d["商品SKU图构造"].Split(new[] { FG2 }, StringSplitOptions.RemoveEmptyEntries).Length);
             Assert.Null(pt.Get_GoodInfo(page, 1, 1, 1));
+            Assert.Equal("0", pt.Get_ItemInfo(page.Replace(@"<meta property=""og:product:price"" content=""25""/>", ""), 1, 1, 1)["商品价格存在"]);
         }
 
         [Theory]
@@ -170,14 +177,24 @@ namespace Tests
                 System.IO.File.Delete(named);
                 Assert.Empty(GoodInfo_List.Load(named));
 
-                new PddUser_List { new PddUser { userName = "pdd", Id = "7" } }.Save();
-                Assert.Equal("pdd", PddUser_List.Load().Single().userName);
+                // a file that holds a type from outside the model is not read
+                new ForeignGoods { new GoodInfo() }.Save(named);
+                Assert.Empty(GoodInfo_List.Load(named));
+                Assert.False(ForeignGoods.Read);
+                System.IO.File.Delete(named);
+                Assert.ThrowsAny<Exception>(() => goods.Save(System.IO.Path.GetTempPath()));
+
+                new PddUser_List { new PddUser { userName = "pdd", Id = "7", Pwd = "pdd-secret", access_token = "token-secret" } }.Save();
+                var user = PddUser_List.Load().Single();
+                Assert.Equal(new[] { "pdd", "pdd-secret", "token-secret" }, new[] { user.userName, user.Pwd, user.access_token });
+                Assert.DoesNotContain("secret", Encoding.UTF8.GetString(System.IO.File.ReadAllBytes(dir + "\\PT_PddUser_List.ast")));
 
                 PTCommonTools.ptInfo.AllCategory = new Dictionary<string, string> { { "1", "女装" } };
                 Assert.True(new PTCommonTools().BindingLogin("店主 1", "p&w"));
                 var info = AppInfo.Load();
                 Assert.Equal("%e5%ba%97%e4%b8%bb+1", info.BindLoginName);
                 Assert.Equal("p%26w", info.BindLonginPwd);
+                Assert.DoesNotContain("p%26w", Encoding.UTF8.GetString(System.IO.File.ReadAllBytes(dir + "\\PT_AppInfo.ast")));
                 Assert.Equal("女装", info.AllCategory["1"]);
             }
             finally
@@ -189,6 +206,14 @@ namespace Tests
                 }
             }
             Assert.NotNull(AppInfo.Load());
+        }
+
+        [Serializable]
+        public class ForeignGoods : GoodInfo_List
+        {
+            public static bool Read;
+            [System.Runtime.Serialization.OnDeserialized]
+            void OnRead(System.Runtime.Serialization.StreamingContext c) { Read = true; }
         }
     }
 }

@@ -81,6 +81,14 @@ namespace Tests
                 Assert.Equal("棉", All<ComboBox>(Panel(ctrls, "prop_1")).Single().Text);
                 form.Close();
             }
+            // a brand search that answers without data leaves the brand without sub-panels
+            using (TaobaoTests.PublishProxy().On(TaobaoTests.BrandSearch, "{}"))
+            {
+                List<Control> ctrls;
+                var form = Panels(new TaobaoTools().getPublish(TaobaoTests.CateId), "宝贝属性", TaobaoTests.Good(), out ctrls);
+                Assert.Empty(Panel(ctrls, "prop_20000").SubPtPanel);
+                form.Close();
+            }
         }
 
         [Fact]
@@ -97,27 +105,27 @@ namespace Tests
                 var row1 = All<UcColor>(f).Single();
                 Button(row1, "选择颜色").PerformClick();
                 Click(All<Panel>(f).First(p => p.Tag is ColorDef && ((ColorDef)p.Tag).Text == "红色"));
-                row1.Text = "备注1";
+                row1.Text = "备注\"1";
                 Assert.True(row1.Checked);
                 var row2 = All<UcColor>(f).Single(r => !r.Checked);
                 Button(row2, "选择颜色").PerformClick();
-                All<TextBox>(f).First(t => t.MaxLength == 6).Text = "荧光绿";
+                All<TextBox>(f).First(t => t.MaxLength == 6).Text = "荧\"光绿";
                 Button(f, "使用自定义颜色").PerformClick();
                 Assert.Equal(3, All<UcColor>(f).Count());
                 Button(f, "保存").PerformClick();
-                Assert.Equal(@"[{""value"":""28326"",""text"":""红色"",""remark"":""备注1"",""custom"":false,""imgUrl"":""""},{""value"":""-100002"",""text"":""荧光绿"",""remark"":"""",""custom"":true,""imgUrl"":""""}]", FrmColorSelet.SubmitDataStr);
-                Assert.Equal("红色,荧光绿", FrmColorSelet.ColorText);
-                Assert.Equal("备注1,", FrmColorSelet.RemarkText);
+                Assert.Equal(@"[{""value"":""28326"",""text"":""红色"",""remark"":""备注\""1"",""custom"":false,""imgUrl"":""""},{""value"":""-100002"",""text"":""荧\""光绿"",""remark"":"""",""custom"":true,""imgUrl"":""""}]", FrmColorSelet.SubmitDataStr);
+                Assert.Equal("红色,荧\"光绿", FrmColorSelet.ColorText);
+                Assert.Equal("备注\"1,", FrmColorSelet.RemarkText);
                 Assert.Equal("28326,-100002", FrmColorSelet.ColorValues);
 
                 var f2 = new FrmColorSelet();
                 f2.Show();
                 var rows = All<UcColor>(f2).ToList();
-                Assert.Equal(new[] { "红色", "荧光绿", "选择颜色" }, rows.Select(r => r.ColorText));
+                Assert.Equal(new[] { "红色", "荧\"光绿", "选择颜色" }, rows.Select(r => r.ColorText));
                 Assert.Equal(new[] { true, true, false }, rows.Select(r => r.Checked));
                 Assert.Equal(new[] { false, true, false }, rows.Select(r => r.IsCustom));
                 Assert.Equal("28326", rows[0].Value);
-                Assert.Equal("备注1", rows[0].Text);
+                Assert.Equal("备注\"1", rows[0].Text);
                 Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), rows[0].SelectColor.ToArgb());
                 f2.Close();
             }
@@ -141,21 +149,22 @@ namespace Tests
                 Assert.Equal("\"prop_1627207\":[]", colour.SubmitStr);
 
                 var list = Panel(ctrls, "prop_122216");
+                All<TextBox>(list).First().Text = "自选\"款";
                 WhenShown<FrmMutiSelect>(f =>
                 {
                     All<ListView>(f).Single().Items.Cast<ListViewItem>().Single(i => i.Text == "套餐一").Checked = true;
                     Button(f, "保存").PerformClick();
                 });
                 Button(list, "选择设置").PerformClick();
-                Assert.Equal("\"prop_122216\":[{\"text\":\"套餐一\",\"value\":\"6536026\"}]", list.SubmitStr);
-                Assert.Equal("套餐一", list.VText);
-                Assert.Equal("6536026", list.Value);
+                Assert.Equal(new[] { "套餐一:6536026", "自选\"款:30001" }, JObject.Parse("{" + list.SubmitStr + "}")["prop_122216"].Select(c => c["text"] + ":" + c["value"]));
+                Assert.Equal("套餐一,自选\"款", list.VText);
+                Assert.Equal("6536026,30001", list.Value);
 
                 var size = Panel(ctrls, "prop_20509");
                 WhenShown<FrmSizeSelect>(f =>
                 {
                     All<ListView>(f).Single().Items.Cast<ListViewItem>().Single(i => i.Text == "L").Checked = true;
-                    All<TextBox>(f).Single().Text = "XXL";
+                    All<TextBox>(f).Single().Text = "XX\"L";
                     Button(f, "添加自定义尺码").PerformClick();
                     Button(f, "保存").PerformClick();
                 });
@@ -163,9 +172,9 @@ namespace Tests
                 var o = JObject.Parse("{" + size.SubmitStr + "}");
                 Assert.Equal("cn", (string)o["size_radio"]);
                 Assert.Equal(new[] { "28314:S", "28315:M", "28316:L" }, o["size_cn"].Select(c => c["value"] + ":" + c["text"]));
-                Assert.Equal(new[] { "-20001:XXL" }, o["customSize"].Select(c => c["value"] + ":" + c["text"]));
+                Assert.Equal(new[] { "-20001:XX\"L" }, o["customSize"].Select(c => c["value"] + ":" + c["text"]));
                 Assert.False((bool)o["sizeMapping"]["isShow"]);
-                Assert.Equal("S,M,L,XXL", All<TextBox>(size).First().Text);
+                Assert.Equal("S,M,L,XX\"L", All<TextBox>(size).First().Text);
                 form.Close();
             }
         }

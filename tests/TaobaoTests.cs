@@ -165,6 +165,24 @@ namespace Tests
                 Assert.Equal("69", (string)sku["price"]);
                 Assert.Equal(Convert.ToInt64(CateId), (long)o["catId"]);
                 Assert.DoesNotContain(",,", json);
+
+                // no SKU entries, a colour picture that was not uploaded, quotes in title and description
+                var g = Good();
+                g.SkuMap.Clear();
+                g.Specification["颜色分类"]["红色"] = "http://a/red.jpg";
+                g.Title = "连衣裙 \"新款\" \\ 夏";
+                g.Desc = "<p class=\"x\">好</p>";
+                o = JObject.Parse(g.GetDefaultSubmitStr(pdc));
+                Assert.Equal(59m, (decimal)o["price"]);
+                Assert.Equal("", (string)o["prop_1627207"][0]["imgUrl"]);
+                Assert.Equal(g.Title, (string)o["title"]);
+                Assert.Contains(g.Desc, (string)o["descForPC"]);
+            }
+            // a brand search that answers without data falls back to the first listed brand
+            using (PublishProxy().On(BrandSearch, "{}"))
+            {
+                var o = JObject.Parse(Good().GetDefaultSubmitStr(new TaobaoTools().getPublish(CateId)));
+                Assert.Equal("1", (string)o["prop_20000"]["value"]);
             }
         }
 
@@ -219,6 +237,12 @@ namespace Tests
             {
                 new TaobaoTools().DelAllPic();
                 Assert.Equal(new[] { delete + "force=true&file_ids=p1%2Cp2" }, proxy.Requests.Where(r => r.Url.StartsWith(delete)).Select(r => r.Url));
+            }
+            // a delete that removes nothing (an expired session, say) ends the loop
+            using (var proxy = new FakeProxy().On(query, @"[{""pictureId"":""p1""}]").On(delete, "{}"))
+            {
+                Assert.True(System.Threading.Tasks.Task.Run(() => new TaobaoTools().DelAllPic()).Wait(10000));
+                Assert.Single(proxy.Requests, r => r.Url.StartsWith(delete));
             }
             using (var proxy = new FakeProxy().Once(query, @"[{""pictureId"":""p1""},{""pictureId"":""p2""}]").Once(query, @"[{""pictureId"":""p1""},{""pictureId"":""p2""}]").On(query, "[]").On(delete, "{}"))
             {

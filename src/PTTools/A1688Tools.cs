@@ -283,8 +283,8 @@ namespace PTTools
                             string ChOP = BaseTools.str_FindStr(str1, sSign, lSign, 0)[0];
                             string[] ChOP_Array = ChOP.Split(new string[] { "\\u0026gt;" }, StringSplitOptions.RemoveEmptyEntries);
                             SkuMapStr = SkuMapStr + ChOP_Array[0] + CollocValueSeg2;
-                            // Index [1] assumes a two-part key. A single-part key throws here.
-                            SkuMapStr = SkuMapStr + ChOP_Array[1] + CollocValueSeg2;
+                            // A single-part key (colour only) leaves the second spec empty.
+                            SkuMapStr = SkuMapStr + (ChOP_Array.Length > 1 ? ChOP_Array[1] : "") + CollocValueSeg2;
 
                             SkuMapStr = SkuMapStr + "--" + CollocValueSeg2;
                             if (str1.IndexOf("discountPrice\":\"") >= 0)
@@ -319,9 +319,10 @@ namespace PTTools
                             }
                             else
                             {
-                                // When there is no price, canBookCount is not written either, so
-                                // every later field sits one position earlier in the row.
+                                // Without a price the stock is written as 0, as Get_GoodInfo
+                                // leaves it, so the later fields keep their positions.
                                 SkuMapStr = SkuMapStr + minPriceStr + CollocValueSeg2;
+                                SkuMapStr = SkuMapStr + "0" + CollocValueSeg2;
                             }
                             SkuMapStr = SkuMapStr + gHId + CollocValueSeg2;
 

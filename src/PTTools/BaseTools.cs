@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
+using System.Security.Cryptography;
 using System.Web.Security;
 
 namespace PTTools
@@ -307,6 +308,35 @@ namespace PTTools
             // dt.Kind is ignored. 1970-01-01 08:00:10 gives "10". Convert.ToInt64 rounds
             // fractional seconds to the nearest even value.
             return Convert.ToInt64((dt - new DateTime(1970, 1, 1, 8, 0, 0, 0)).TotalSeconds).ToString();
+        }
+
+        /// <summary>
+        /// 用当前系统用户的数据保护密钥(DPAPI)加密，返回Base64；空值原样返回
+        /// </summary>
+        public static string Protect(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return text;
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(text), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// 解密Protect的结果；不是它的结果(如旧文件里的明文)时原样返回
+        /// </summary>
+        public static string Unprotect(string text)
+        {
+            if (string.IsNullOrEmpty(text)) return text;
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(text), null, DataProtectionScope.CurrentUser));
+            }
+            catch (FormatException)
+            {
+                return text;
+            }
+            catch (CryptographicException)
+            {
+                return text;
+            }
         }
 
 

@@ -140,8 +140,10 @@ namespace PTTools
             }
             catch (Exception ex)
             {
-                string strErr = ex.Message;
-                return strErr;
+                // A failed request gives an empty body, never the error text, so callers don't
+                // parse the message as a page; the error goes to the log.
+                TalleRa.AppLog.AddErrLog("BaseToolsCls.OpenUrl(" + url + "):" + ex.Message);
+                return "";
             }
         }
 

@@ -2,6 +2,7 @@ using PTTools.Model;
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Security.Cryptography;
 using System.Web.UI;
@@ -104,10 +105,11 @@ namespace PTTools {
                     Dictionary<string, List<string>> keyValues = new Dictionary<string, List<string>>();
                     foreach (string skuEntry in strlist1) {
                         Dictionary<string, string> dicElements = new Dictionary<string, string>();
-                        string[] strElement = skuEntry.Replace("\"", "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                        string[] strElement = Regex.Split(skuEntry.Replace("\"", ""), ",(?=[^,]*:)");
                         foreach (string element in strElement) {
-                            // Each pair is split at the first ":", so values keep any later
-                            // colons. An element with no colon makes Substring throw.
+                            // Pairs are split only at commas that start another "key:", so a
+                            // value keeps its own commas; each pair is split at its first ":",
+                            // so values keep any later colons.
                             string keystr = element.Substring(0, element.IndexOf(":")).Trim();
                             string valuestr = element.Substring(element.IndexOf(":") + 1).Trim();
                             // A key repeated inside one entry throws from Dictionary.Add.
@@ -313,7 +315,7 @@ namespace PTTools {
                     Dictionary<string, List<string>> keyValues = new Dictionary<string, List<string>>();
                     foreach (string skuEntry in strlist1) {
                         Dictionary<string, string> dicElements = new Dictionary<string, string>();
-                        string[] strElement = skuEntry.Replace("\"", "").Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                        string[] strElement = Regex.Split(skuEntry.Replace("\"", ""), ",(?=[^,]*:)");
                         foreach (string element in strElement) {
                             string keystr = element.Substring(0, element.IndexOf(":")).Trim();
                             string valuestr = element.Substring(element.IndexOf(":") + 1).Trim();
@@ -360,12 +362,11 @@ namespace PTTools {
 
                 foreach (string property in strlist1) {
                     // Split on the full-width colon with empties removed. A line without a value
-                    // leaves kvs length 1, and kvs[1] then throws.
+                    // is a name with an empty value; the first occurrence of a decoded name wins.
                     string[] kvs = property.Split("：".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                    // The duplicate check uses the raw name, but the stored key is the
-                    // UnicodeReplace result. Two raw names that map to the same key still throw.
-                    if (!gInfo.PropertyDic.ContainsKey(kvs[0])) {
-                        gInfo.PropertyDic.Add(BaseTools.UnicodeReplace(kvs[0]), BaseTools.UnicodeReplace(kvs[1]));
+                    string name = BaseTools.UnicodeReplace(kvs[0]);
+                    if (!gInfo.PropertyDic.ContainsKey(name)) {
+                        gInfo.PropertyDic.Add(name, kvs.Length > 1 ? BaseTools.UnicodeReplace(kvs[1]) : "");
                     }
                 }
                 

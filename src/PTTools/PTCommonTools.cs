@@ -358,9 +358,9 @@ namespace PTTools
         {
             string fg2 = "*M*-*FG2*";
             string fg3 = "*M*-*FG3*";
-            // Records are split on "*M*-*FG2*" and fields on "*M*-*FG3*". RemoveEmptyEntries drops
-            // empty records and empty fields, so one empty field shifts every later index. Empty
-            // skuData leaves only the headers.
+            // Records are split on "*M*-*FG2*" and fields on "*M*-*FG3*". Empty records are
+            // dropped, while an empty field keeps its place, so a SKU without a size still shows
+            // its price, stock and code in their columns. Empty skuData leaves only the headers.
             string[] skuList = skuData.Replace("\r", "").Replace("\n", "").Split(new string[] { fg2 }, StringSplitOptions.RemoveEmptyEntries);
             // Columns are rebuilt on each call, so the grid always has exactly these seven.
             dgv.Columns.Clear();
@@ -380,7 +380,7 @@ namespace PTTools
             }
             foreach (string skud in skuList)
             {
-                string[] sku_ds = skud.Split(new string[] { fg3 }, StringSplitOptions.RemoveEmptyEntries);
+                string[] sku_ds = skud.Split(new string[] { fg3 }, StringSplitOptions.None);
 
                 // Each record needs at least eight fields; fields 0 and 5 are not shown. For
                 // example, fields a, 红, XL, --, 9.9, x, 5, C1 fill the row 无, 红, XL, 9.9, blank,

@@ -588,8 +588,8 @@ namespace PTTools
                     if (findStr1 != null && findStr1.Count > 0)
                     {
                         // detailPropNameList is filled in page order: image properties first, then
-                        // plain ones. The SKU loop below uses index 0 for the image value and
-                        // index 1 for the plain value.
+                        // plain ones. The SKU loop below uses index 0 for the image value and the
+                        // last index for the plain value.
                         detailPropNameList.Add(s);
                         //key
                         sstr = "<li ";
@@ -684,9 +684,9 @@ namespace PTTools
                 {
                     string[] tmpInfo = s.Split(":".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     // Attributes split on ':' give a name and a value. A repeated name keeps its
-                    // first value, and an entry without a colon makes tmpInfo[1] throw.
+                    // first value, and an entry without a colon is a name with an empty value.
                     if (!goodInfo.PropertyDic.ContainsKey(tmpInfo[0]))
-                        goodInfo.PropertyDic.Add(tmpInfo[0], tmpInfo[1]);
+                        goodInfo.PropertyDic.Add(tmpInfo[0], tmpInfo.Length > 1 ? tmpInfo[1] : "");
                 }
             }
 
@@ -803,8 +803,8 @@ namespace PTTools
                     {
                         if (dic_Sku_propPath.Count > 0 && dic_Sku_propPath.ContainsKey(yyy11[0]))
                         {
-                            // This assumes the first listed property is the image one. If the page
-                            // has only one property list, detailPropNameList[1] throws.
+                            // The image property is listed first and the plain one last, so a
+                            // page with a single list of either kind names it at index 0.
                             sku.Specification.Add(detailPropNameList[0], dic_Sku_propPath[yyy11[0]]);
                         }
                         else if (dic_Sku_propPath.Count > 0 && dic_Sku_propPath.ContainsKey(yyy11[1]))
@@ -813,11 +813,11 @@ namespace PTTools
                         }
                         if (dic_Sku_stock.Count > 0 && dic_Sku_stock.ContainsKey(yyy11[0]))
                         {
-                            sku.Specification.Add(detailPropNameList[1], dic_Sku_stock[yyy11[0]]);
+                            sku.Specification.Add(detailPropNameList[detailPropNameList.Count - 1], dic_Sku_stock[yyy11[0]]);
                         }
                         else if (dic_Sku_stock.Count > 0 && dic_Sku_stock.ContainsKey(yyy11[1]))
                         {
-                            sku.Specification.Add(detailPropNameList[1], dic_Sku_stock[yyy11[1]]);
+                            sku.Specification.Add(detailPropNameList[detailPropNameList.Count - 1], dic_Sku_stock[yyy11[1]]);
                         }
                     }
                     sku.SkuImagePath = "";
@@ -1639,8 +1639,9 @@ namespace PTTools
             string token = cook["_tb_token_"].Value;
 
             // The first page is read and emptied over and over until a query returns no picture
-            // ids. The end of the loop therefore depends on each delete shrinking what the query
-            // returns. This variant sends force=true, which ClearAllPic does not.
+            // ids, or returns the ids the last delete was sent (the delete failed, e.g. with an
+            // expired session). This variant sends force=true, which ClearAllPic does not.
+            string preResKey = "";
             while (true)
             {
                 StringBuilder sb1 = new StringBuilder();
@@ -1669,6 +1670,11 @@ namespace PTTools
                         sb1.Append("%2C" + _a);
                     }
                 }
+                if (preResKey == sb1.ToString())
+                {
+                    break;
+                }
+                preResKey = sb1.ToString();
                 cateUrl = "https://tadget.taobao.com/redaction/redaction/delete-ttt.json?&_tb_token_=" + token + "&cmd=json_batch_delete&force=true&file_ids=" + sb1.ToString();
                 _buf = OpenUrl(cateUrl, "get", "");
             }

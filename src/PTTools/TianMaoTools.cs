@@ -525,8 +525,8 @@ namespace PTTools
                     if (result1 != null && result1.Count > 0)
                     {
                         // pvNames keeps the property ids in page order: the tmall (picture) list
-                        // first, then the plain one. The SKU block assumes index 0 is the picture
-                        // option and index 1 is the plain option.
+                        // first, then the plain one. The SKU block takes index 0 for the picture
+                        // option and the last index for the plain option.
                         pvNames.Add(resultStr);
                         tempStr = "<li ";
                         endStr = "</li>";
@@ -608,11 +608,12 @@ namespace PTTools
                 foreach (string str in result)
                 {
                     // Attributes are split at ":", and text after a second colon is dropped. The
-                    // first occurrence of a name wins.
+                    // first occurrence of a name wins; a line without ":" is a name with an
+                    // empty value.
                     string[] values = str.Split(":".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     if (!info.PropertyDic.ContainsKey(values[0]))
                     {
-                        info.PropertyDic.Add(values[0], values[1]);
+                        info.PropertyDic.Add(values[0], values.Length > 1 ? values[1] : "");
                     }
                 }
             }
@@ -755,11 +756,11 @@ namespace PTTools
                     }
                     if (dic.Count > 0 && dic.ContainsKey(keys[0]))
                     {
-                        sku.Specification.Add(pvNames[1], dic[keys[0]]);
+                        sku.Specification.Add(pvNames[pvNames.Count - 1], dic[keys[0]]);
                     }
                     else if (dic.Count > 0 && dic.ContainsKey(keys[1]))
                     {
-                        sku.Specification.Add(pvNames[1], dic[keys[1]]);
+                        sku.Specification.Add(pvNames[pvNames.Count - 1], dic[keys[1]]);
                     }
 
 

@@ -38,12 +38,12 @@ namespace PTTools
             }
             start = "og:product:price";
             end = ">";
-            // Each temp[0] below expects the outer block to be found. A page without it throws
-            // ArgumentOutOfRangeException before any else branch is reached.
+            // A page without the price block reaches the price-missing branch. Each temp[0]
+            // further below expects its outer block to be found.
             temp = BaseTools.str_FindStr(GoodPageStr, start, end, 1, false, false, false, "", "", "", "");
             start = "content=\"";
             end = "\"";
-            temp = BaseTools.str_FindStr(temp[0], start, end, 0, false, false, false, "", "", "", "");
+            temp = BaseTools.str_FindStr(temp.Count > 0 ? temp[0] : "", start, end, 0, false, false, false, "", "", "", "");
             if (temp.Count > 0)
             {
                 goodPrice = temp[0];

@@ -127,11 +127,12 @@ namespace PTTools
             begin = ">选择尺码";
             end = ">购买数量";
             // Sizes lie between the "选择尺码" label and "购买数量". Colours, below, lie between "选择颜色"
-            // and "选择尺码", which relies on colour appearing before size on the page.
+            // and "选择尺码", which relies on colour appearing before size on the page. A page
+            // without either block (or with colour after size) has no sizes or no colours.
             itemVs = BaseTools.str_FindStr(GoodPageStr, begin, end, 1, false, false, false, "", "", "", "");
             begin = "text=\"";
             end = "\"";
-            itemVs = BaseTools.str_FindStr(itemVs[0], begin, end, 0, false, false, false, "", "", "", "");
+            itemVs = BaseTools.str_FindStr(itemVs.Count > 0 ? itemVs[0] : "", begin, end, 0, false, false, false, "", "", "", "");
             model = itemVs;
             string sizes = "";
             foreach (string size in itemVs)
@@ -151,7 +152,7 @@ namespace PTTools
             itemVs = BaseTools.str_FindStr(GoodPageStr, begin, end, 1, false, false, false, "", "", "", "");
             begin = "text=\"";
             end = "\"";
-            itemVs = BaseTools.str_FindStr(itemVs[0], begin, end, 0, false, false, false, "", "", "", "");
+            itemVs = BaseTools.str_FindStr(itemVs.Count > 0 ? itemVs[0] : "", begin, end, 0, false, false, false, "", "", "", "");
             colorList = itemVs;
             string colors = "";
             foreach (string color in itemVs)

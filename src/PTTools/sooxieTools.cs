@@ -38,10 +38,10 @@ namespace PTTools
             if (nameStr.Count > 0)
             {
                 string GoodTitle = nameStr[0];
-                // The title is cut just before "货号：". The page title must contain it, because
-                // IndexOf returning -1 makes Substring throw.
+                // The title is cut just before "货号："; a title without it is kept whole.
                 int saledcnt = GoodTitle.IndexOf("货号：");
-                GoodTitle = GoodTitle.Substring(0, saledcnt);
+                if (saledcnt >= 0)
+                    GoodTitle = GoodTitle.Substring(0, saledcnt);
                 Dic.Add("商品标题", GoodTitle);
             }
             else
@@ -74,9 +74,9 @@ namespace PTTools
             List<string> strimgTable = BaseTools.str_FindStr(GoodPageStr, sFinder11_Str0, sFinder11_Str1, 1, false, false, false, "", "", "https:", "http:");
             sFinder11_Str0 = "bimg='";
             sFinder11_Str1 = "'";
-            // Main images are the bimg attributes inside the thumbnail comment block. The first
-            // block must exist because index 0 is read directly.
-            List<string> PicCollection = BaseTools.str_FindStr(strimgTable[0], sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", "");
+            // Main images are the bimg attributes inside the thumbnail comment block; a page
+            // without the block has none. The missing blocks below are read the same way.
+            List<string> PicCollection = BaseTools.str_FindStr(strimgTable.Count > 0 ? strimgTable[0] : "", sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", "");
             string Str_tipic = "";
             foreach (string PicCollection_Single in PicCollection)
             {
@@ -98,7 +98,7 @@ namespace PTTools
             sFinder11_Str0 = "data-url=\"";
             sFinder11_Str1 = "\"";
             // Detail images come from data-url attributes between the 商品详情 tab and the footer.
-            List<string> LayoutSingle = BaseTools.str_FindStr(LayoutTable[0], sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", "");
+            List<string> LayoutSingle = BaseTools.str_FindStr(LayoutTable.Count > 0 ? LayoutTable[0] : "", sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", "");
             string Str_tipic2 = "";
             foreach (string LayoutSingle_Single in LayoutSingle)
             {
@@ -118,10 +118,10 @@ namespace PTTools
             sFinder11_Str0 = "<ul id=\"size\">";
             sFinder11_Str1 = "</ul>";
             List<string> symTable_html = BaseTools.str_FindStr(GoodPageStr, sFinder11_Str0, sFinder11_Str1, 1, false, false, false, "", "", "", "");
-            string Contactstr = symTable_html[0];
+            string Contactstr = symTable_html.Count > 0 ? symTable_html[0] : "";
             sFinder11_Str0 = ")\">";
             sFinder11_Str1 = "</a>";
-            List<string> symTable = BaseTools.str_FindStr(symTable_html[0], sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", "");
+            List<string> symTable = BaseTools.str_FindStr(Contactstr, sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", "");
             // Prosize refers to the same list as symTable, so the sizes collected here are what
             // GetSkuMapStr receives.
             Prosize = symTable;
@@ -145,7 +145,7 @@ namespace PTTools
             List<string> collorTable_html = BaseTools.str_FindStr(GoodPageStr, sFinder11_Str0, sFinder11_Str1, 1, false, false, false, "", "", "", "");
             sFinder11_Str0 = ")\">";
             sFinder11_Str1 = "</a>";
-            List<string> colorTable = BaseTools.str_FindStr(collorTable_html[0], sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", "");
+            List<string> colorTable = BaseTools.str_FindStr(collorTable_html.Count > 0 ? collorTable_html[0] : "", sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", "");
             // The colour list is kept for building the SKU map. Its options use the same ")\">" to
             // "</a>" pattern as the sizes.
             ProColor = colorTable;
@@ -171,7 +171,7 @@ namespace PTTools
             sFinder11_Str1 = "</li>";
             // "||" is passed along with each attribute item, and the next search reads between
             // "||" and ": ". Only the text before the colon of each item is kept.
-            List<string> colorpictempTable = BaseTools.str_FindStr(colorpicTable[0], sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "||", "", "", "");
+            List<string> colorpictempTable = BaseTools.str_FindStr(colorpicTable.Count > 0 ? colorpicTable[0] : "", sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "||", "", "", "");
             string Str_3 = "";
             foreach (string colorpictempTable_single in colorpictempTable)
             {

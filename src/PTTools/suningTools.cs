@@ -126,10 +126,11 @@ namespace PTTools
 
             sFinder11_Str0 = "promotionPrice\":\"";
             sFinder11_Str1 = "\"";
-            // Duplicate prices are removed first. The current price is the first promotionPrice,
-            // and at least one must be present because index 0 is read directly.
+            // Duplicate prices are removed first. The current price is the first promotionPrice;
+            // without one (a failed request, say) the price is reported missing below.
             List<string> CurrentPriceTable = K3CommonTools.DelRepeatData(BaseTools.str_FindStr(priceContext, sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", ""));
-            Goodprice_2 = CurrentPriceTable[0];
+            if (CurrentPriceTable.Count > 0)
+                Goodprice_2 = CurrentPriceTable[0];
             sFinder11_Str0 = "refPrice\":\"";
             sFinder11_Str1 = "\"";
             CurrentPriceTable = K3CommonTools.DelRepeatData(BaseTools.str_FindStr(priceContext, sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", ""));
@@ -140,9 +141,9 @@ namespace PTTools
                 sFinder11_Str1 = "\"";
                 CurrentPriceTable = K3CommonTools.DelRepeatData(BaseTools.str_FindStr(priceContext, sFinder11_Str0, sFinder11_Str1, 0, false, false, false, "", "", "", ""));
             }
-            // The two price keys are added together and only when an original price was found.
-            // Otherwise only 商品价格存在 = 0 is added, although Goodprice_2 has already been read.
-            if (CurrentPriceTable.Count > 0)
+            // The two price keys are added together and only when both prices were found.
+            // Otherwise only 商品价格存在 = 0 is added.
+            if (CurrentPriceTable.Count > 0 && Goodprice_2 != "")
             {
                 Goodprice = CurrentPriceTable[0];
                 Dic.Add("商品原价", Goodprice);

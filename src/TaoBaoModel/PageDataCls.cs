@@ -464,9 +464,9 @@ namespace TaoBaoModel
                         string a = "data\":[";
                         string b = "]";
                         List<string> Inputs = BaseTools.str_FindStr(rsd, a, b, 0, true, false, false, "[", "]", "", "");
-                        // Inputs[0] throws if no "data":[ ... ] section is found, for example when
-                        // the request fails or the shape changes.
-                        List<object> BaseList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<object>>(Inputs[0].ToString());
+                        // A reply without a "data":[ ... ] section (a failed request, say) has no
+                        // live entries, and the static options below are used.
+                        List<object> BaseList = Newtonsoft.Json.JsonConvert.DeserializeObject<List<object>>(Inputs.Count > 0 ? Inputs[0] : "[]");
                         bool isok = false;
                         foreach (var vs in BaseList)
                         {
@@ -601,7 +601,7 @@ namespace TaoBaoModel
                     // Options are scanned in option order, not input order. Each option is added
                     // at most once, when it contains any of the given items. An empty value
                     // selects every option.
-                    string[] strs = value.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                    string[] strs = value == "" ? new string[] { "" } : value.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
                     string sal_Proper = "";
                     foreach (Option opt in uic.Options)
@@ -630,7 +630,7 @@ namespace TaoBaoModel
                 // switch-case locals to the whole switch.
                 case "checkbox_props":
                     #region 获取多复选的数据存储格式
-                    strs = value.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                    strs = value == "" ? new string[] { "" } : value.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
                     sal_Proper = "";
                     foreach (Option opt in uic.Options)
@@ -746,7 +746,7 @@ namespace TaoBaoModel
                     return "";
                 case "sku_listbox":
                     #region  
-                    strs = value.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                    strs = value == "" ? new string[] { "" } : value.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
                     sal_Proper = "";
                     foreach (Option opt in uic.Options)
@@ -2201,7 +2201,7 @@ namespace TaoBaoModel
             string a = "data\":[";
             string b = "]";
             List<string> Inputs = BaseTools.str_FindStr(rsd, a, b, 0, true, false, false, "[", "]", "", "");
-            List<object> BaseList = JsonConvert.DeserializeObject<List<object>>(Inputs[0].ToString());
+            List<object> BaseList = JsonConvert.DeserializeObject<List<object>>(Inputs.Count > 0 ? Inputs[0] : "[]");
             foreach (var vs in BaseList) {
                 Dictionary<string, object> tSPanelUIC = null;
                 try

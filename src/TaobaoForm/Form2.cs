@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
+using System.Web;
 using System.Windows.Forms;
 using static PTTools.BaseTools;
 
@@ -549,7 +550,7 @@ namespace TaobaoForm
                             // imgUrl is always written empty. The image path travels only through
                             // ColorsDic.
                             sbSubJson.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"",
-                                 cc.IsCustom ? "-10000" + index.ToString() : cc.Value, cc.ColorText, cc.Text, cc.IsCustom ? "true" : "false");
+                                 cc.IsCustom ? "-10000" + index.ToString() : cc.Value, HttpUtility.JavaScriptStringEncode(cc.ColorText), HttpUtility.JavaScriptStringEncode(cc.Text), cc.IsCustom ? "true" : "false");
                             sbSubJson.Append("}");
                             sbSubText.Append(cc.ColorText);
                             sbSubText2.Append(cc.Text);
@@ -559,7 +560,7 @@ namespace TaobaoForm
                         {
                             sbSubJson.Append(",{");
                             sbSubJson.AppendFormat("\"value\":\"{0}\",\"text\":\"{1}\",\"remark\":\"{2}\",\"custom\":{3},\"imgUrl\":\"\"",
-                                cc.IsCustom ? "-10000" + index.ToString() : cc.Value, cc.ColorText, cc.Text, cc.IsCustom ? "true" : "false");
+                                cc.IsCustom ? "-10000" + index.ToString() : cc.Value, HttpUtility.JavaScriptStringEncode(cc.ColorText), HttpUtility.JavaScriptStringEncode(cc.Text), cc.IsCustom ? "true" : "false");
                             sbSubJson.Append("}");
                             sbSubText.Append(","+cc.ColorText);
                             sbSubText2.Append("," + cc.Text);
@@ -765,13 +766,13 @@ namespace TaobaoForm
                         {
                             sub = item.Text;
                             vals = item.Tag.ToString();
-                            SubmitStr += "{\"text\":\"" + item.Text + "\",\"value\":\"" + item.Tag.ToString() + "\"}";
+                            SubmitStr += "{\"text\":\"" + HttpUtility.JavaScriptStringEncode(item.Text) + "\",\"value\":\"" + item.Tag.ToString() + "\"}";
                         }
                         else
                         {
                             sub += "," + item.Text;
                             vals += "," + item.Tag.ToString();
-                            SubmitStr += ",{\"text\":\"" + item.Text + "\",\"value\":\"" + item.Tag.ToString() + "\"}";
+                            SubmitStr += ",{\"text\":\"" + HttpUtility.JavaScriptStringEncode(item.Text) + "\",\"value\":\"" + item.Tag.ToString() + "\"}";
                         }
                     }
                 }

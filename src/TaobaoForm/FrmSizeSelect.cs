@@ -2,6 +2,7 @@ using PTTools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Web;
 using System.Windows.Forms;
 using TaoBaoModel;
 
@@ -103,7 +104,7 @@ namespace TaobaoForm
                     }
                     else if (u.Type == "sku_size" || u.Type == "sku_custom_size")
                     {
-                        string opts = string.Join(",", chosen.Where(i => i.Name == u.ID).Select(i => "{\"value\":\"" + i.Tag + "\",\"text\":\"" + i.Text + "\",\"remark\":\"\"}"));
+                        string opts = string.Join(",", chosen.Where(i => i.Name == u.ID).Select(i => "{\"value\":\"" + i.Tag + "\",\"text\":\"" + HttpUtility.JavaScriptStringEncode(i.Text) + "\",\"remark\":\"\"}"));
                         if (opts != "")
                         {
                             parts.Add("\"" + u.ID + "\":[" + opts + "]");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 
@@ -18,6 +19,21 @@ namespace PTTools.Model
         /// 类目ID对应类目路径
         /// </summary>
         public Dictionary<string, string> AllCategory = new Dictionary<string, string>();
+
+        /// <summary>
+        /// 密码只以加密形式写入文件，写完及读入后还原
+        /// </summary>
+        [OnSerializing]
+        private void ProtectPwd(StreamingContext context)
+        {
+            BindLonginPwd = BaseTools.Protect(BindLonginPwd);
+        }
+
+        [OnSerialized, OnDeserialized]
+        private void UnprotectPwd(StreamingContext context)
+        {
+            BindLonginPwd = BaseTools.Unprotect(BindLonginPwd);
+        }
 
         public void Save()
         {
@@ -40,6 +56,7 @@ namespace PTTools.Model
                 Console.WriteLine(e.Message);
                 if (fs != null)
                     fs.Close();
+                throw;
             }
         }
 
@@ -53,6 +70,7 @@ namespace PTTools.Model
                 {
                     fs = new FileStream(strInfoPath, FileMode.Open);
                     BinaryFormatter bf = new BinaryFormatter();
+                    bf.Binder = new ModelBinder();
                     AppInfo info = (AppInfo)bf.Deserialize(fs);
                     fs.Close();
                     return info;

@@ -4,6 +4,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Web;
 using System.Windows.Forms;
 using System.Runtime.Serialization.Formatters.Binary;
 
@@ -111,7 +112,7 @@ namespace PTTools.Model
             string Mess = "";
 
             string title = System.Text.Encoding.Default.GetBytes(this.Title.Replace("预售", "")).Length > 60 ? BaseTools.SubstringByte(this.Title.Replace("预售", ""), 0, 60) : this.Title;
-            StringBuilder sb = new StringBuilder("{\"stuffStatus\":" + (this.StuffStatus == 6 ? 6 : 5) + ",\"title\":\"" + title + "\"");
+            StringBuilder sb = new StringBuilder("{\"stuffStatus\":" + (this.StuffStatus == 6 ? 6 : 5) + ",\"title\":\"" + HttpUtility.JavaScriptStringEncode(title) + "\"");
 
             List<TaoBaoModel.UIControl> list = pdc.SmartMatch("宝贝属性", true);
             //先处理宝贝属性；
@@ -174,11 +175,11 @@ namespace PTTools.Model
                                     List<TaoBaoModel.ColorDef> colorset = pdc.GetColorDef(key2);
                                     if (strResult1 == "")
                                     {
-                                        strResult1 = "{\"value\":\"" + colorset[0].Value + "\",\"text\":\"" + colorset[0].Text + "\",\"remark\":\"\",\"custom\":false,\"imgUrl\":\"" + (dic[key2] == "" ? "" : SubmitImage[dic[key2]]) + "\"}";
+                                        strResult1 = "{\"value\":\"" + colorset[0].Value + "\",\"text\":\"" + colorset[0].Text + "\",\"remark\":\"\",\"custom\":false,\"imgUrl\":\"" + (SubmitImage.ContainsKey(dic[key2]) ? SubmitImage[dic[key2]] : "") + "\"}";
                                     }
                                     else
                                     {
-                                        strResult1 += ",{\"value\":\"" + colorset[0].Value + "\",\"text\":\"" + colorset[0].Text + "\",\"remark\":\"\",\"custom\":false,\"imgUrl\":\"" + (dic[key2] == "" ? "" : SubmitImage[dic[key2]]) + "\"}";
+                                        strResult1 += ",{\"value\":\"" + colorset[0].Value + "\",\"text\":\"" + colorset[0].Text + "\",\"remark\":\"\",\"custom\":false,\"imgUrl\":\"" + (SubmitImage.ContainsKey(dic[key2]) ? SubmitImage[dic[key2]] : "") + "\"}";
                                     }
                                 }
                                 match = true;
@@ -310,7 +311,7 @@ namespace PTTools.Model
                             if (MinPrice == 0 || MinPrice > sku.Price)
                                 MinPrice = sku.Price;
                         }
-                        if (this.Price > MaxPrice || this.Price < MinPrice)
+                        if (SkuMap.Count > 0 && (this.Price > MaxPrice || this.Price < MinPrice))
                             this.Price = MaxPrice;
                         sb.Append(",\"price\":" + this.Price + ",\"quantity\":" + stock + ",\"outerId\":\"\"");
                         match = true;
@@ -327,7 +328,7 @@ namespace PTTools.Model
                     }
                 }
             }
-            string JsonResult = "<p>" + ((Desc.Trim() == "" && DetailsImagePath.Count == 0) ? "比较懒，什么都没写" : Desc);
+            string JsonResult = "<p>" + ((Desc.Trim() == "" && DetailsImagePath.Count == 0) ? "比较懒，什么都没写" : HttpUtility.JavaScriptStringEncode(Desc));
             //处理宝贝详情
             foreach (string key in DetailsImagePath)
             {
@@ -492,6 +493,7 @@ namespace PTTools.Model
                 Console.WriteLine(e.Message);
                 if (fs != null)
                     fs.Close();
+                throw;
             }
         }
         public void Save(string fileName)
@@ -513,6 +515,7 @@ namespace PTTools.Model
                 Console.WriteLine(e.Message);
                 if (fs != null)
                     fs.Close();
+                throw;
             }
         }
         public static GoodInfo_List Load()
@@ -528,6 +531,7 @@ namespace PTTools.Model
                     {
                         fs = new FileStream(item, FileMode.Open);
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new ModelBinder();
                         GoodInfo_List List = (GoodInfo_List)bf.Deserialize(fs);
                         fs.Close();
                         return List;
@@ -555,6 +559,7 @@ namespace PTTools.Model
                     {
                         fs = new FileStream(item, FileMode.Open);
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new ModelBinder();
                         GoodInfo_List List = (GoodInfo_List)bf.Deserialize(fs);
                         fs.Close();
                         return List;

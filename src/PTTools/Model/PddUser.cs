@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 
@@ -19,6 +20,23 @@ namespace PTTools.Model
         public int State = 0;
         public string userName = "";
         public string Pwd = "";
+
+        /// <summary>
+        /// 密码和令牌只以加密形式写入文件，写完及读入后还原为明文
+        /// </summary>
+        [OnSerializing]
+        private void ProtectSecrets(StreamingContext context)
+        {
+            Pwd = BaseTools.Protect(Pwd);
+            access_token = BaseTools.Protect(access_token);
+        }
+
+        [OnSerialized, OnDeserialized]
+        private void UnprotectSecrets(StreamingContext context)
+        {
+            Pwd = BaseTools.Unprotect(Pwd);
+            access_token = BaseTools.Unprotect(access_token);
+        }
     }
     [Serializable]
     public class PddUser_List : List<PddUser>
@@ -44,6 +62,7 @@ namespace PTTools.Model
                 Console.WriteLine(e.Message);
                 if (fs != null)
                     fs.Close();
+                throw;
             }
         }
         public void Save(string fileName)
@@ -66,6 +85,7 @@ namespace PTTools.Model
                 Console.WriteLine(e.Message);
                 if (fs != null)
                     fs.Close();
+                throw;
             }
         }
         public static PddUser_List Load()
@@ -81,6 +101,7 @@ namespace PTTools.Model
                     {
                         fs = new FileStream(item, FileMode.Open);
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new ModelBinder();
                         PddUser_List List = (PddUser_List)bf.Deserialize(fs);
                         fs.Close();
                         return List;
@@ -108,6 +129,7 @@ namespace PTTools.Model
                     {
                         fs = new FileStream(item, FileMode.Open);
                         BinaryFormatter bf = new BinaryFormatter();
+                        bf.Binder = new ModelBinder();
                         PddUser_List List = (PddUser_List)bf.Deserialize(fs);
                         fs.Close();
                         return List;
