@@ -39,6 +39,10 @@ namespace Tests
                 Assert.StartsWith("TPL_username=shop&TPL_password=pw&", post.Body);
                 Assert.Contains("&_tb_token_=tok123&", post.Body);
             }
+            // a login page that can't be fetched gives an empty reply, not the error text
+            BaseToolsCls.container = new CookieContainer();
+            using (new FakeProxy())
+                Assert.Equal("", new TaobaoTools().Login("shop", "pw"));
         }
 
         public static FakeProxy CategoryProxy()

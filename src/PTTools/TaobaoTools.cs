@@ -48,15 +48,15 @@ namespace PTTools
                     frmA.WindowState = FormWindowState.Maximized;
                     frmA.ShowDialog();
                 }
-                // The response text is returned for both success and failure. An exception returns
-                // its message in the same way, so callers cannot tell an error from page content
-                // by type.
+                // The response text is returned for both success and failure. An exception (such
+                // as a login page that could not be fetched, so has set no token) gives an empty
+                // reply, never the error text; the error goes to the log.
                 return rsStr;
             }
             catch (Exception ex)
             {
-                string rsStr = ex.Message;
-                return rsStr;
+                AppLog.AddErrLog("TaobaoTools.Login异常:" + ex.Message);
+                return "";
             }
 
 
